@@ -1,0 +1,26 @@
+using com.alrania.engine.util;
+
+namespace com.alrania.engine.gameobject {
+
+    /// <summary>
+    /// Used for standable objects such as elevators. It always reports a surface, and the y
+    /// difference is measured against the top of the last collision area, held in
+    /// CollisionArea.tmp1.
+    /// </summary>
+    public class GravityRunnerTargetObject : GravityRunnerTarget {
+
+        public float getYDiff(float y) {
+            float by = CollisionArea.tmp1.ey0;
+            return (y - by - 1);
+        }
+
+        public int getImpactProperty(float x, float y) {
+            return 1;
+        }
+
+        public bool setStandingAtBottom(float x, float y) {
+            return false;
+        }
+    }
+
+}

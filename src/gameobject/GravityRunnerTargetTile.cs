@@ -1,0 +1,62 @@
+using com.alrania.engine.background;
+
+namespace com.alrania.engine.gameobject {
+
+    public class GravityRunnerTargetTile : GravityRunnerTarget {
+        private float yDiff;
+        private int impactProperty;
+        private Map map;
+
+        public void setMap(Map map) {
+            this.map = map;
+        }
+
+        public bool setStandingAtBottom(float x, float y) {
+            int ix;
+            int iy;
+
+            // Positions are converted to tile indices by truncating. For example, x 47 with tile
+            // width 16 gives column 2.
+            float a = x / map.tileWidth;
+            float b = y / map.tileHeight;
+            ix = (int)a;
+            iy = (int)b;
+            // The bottom row counts, and so does a column that has only non-standable tiles below
+            // it. In either case a drop is blocked.
+            if (iy == map.heightInTiles - 1) {
+                return true;
+            }
+            if (isOnlyDeadlyBelow(ix, iy, map)) {
+                return true;
+            }
+            return false;
+        }
+
+        private bool isOnlyDeadlyBelow(int xx, int yy, Map map) {
+            for (int j = yy + 1; j < map.heightInTiles; j++) {
+                if (map.getTilePropertyForStandingLayer(xx, j) == 1) {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public int getImpactProperty(float x, float y) {
+            int ix;
+            int iy;
+
+            float a = x / map.tileWidth;
+            float b = y / map.tileHeight;
+            ix = (int)a;
+            iy = (int)b;
+            return map.getTilePropertyFor(map.standingLayer, ix, iy);
+        }
+
+        public float getYDiff(float y) {
+            float b = y / map.tileHeight;
+            // The distance from the top of the tile, for example y 50 with tile height 16 gives 2.
+            return (y - (((int)b) * map.tileHeight));
+        }
+    }
+
+}

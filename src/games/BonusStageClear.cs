@@ -1,0 +1,13 @@
+namespace com.alrania.engine.games {
+
+    public class BonusStageClear : StageClearListener {
+
+        public void action(Oscar oscar, Engine engine) {
+            // 360 frames of stage transition.
+            oscar.stageTransitionCounter = 360;
+            engine.musicCollection.play(oscar.musicGain, false);
+        }
+
+    }
+
+}
