@@ -388,14 +388,15 @@ namespace GameEngine2D {
 			GraphicsDevice.SetRenderTarget(null);
 			GraphicsDevice.Clear(Color.Black);
 
-			spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.Opaque, SamplerState.PointClamp, DepthStencilState.None, RasterizerState.CullNone);
+			spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend, SamplerState.PointClamp, DepthStencilState.None, RasterizerState.CullNone);
 			if (fullScreen) {
 				spriteBatch.Draw(tempScreen, fullScreenRect, Color.White);
 			} else {
 				spriteBatch.Draw(tempScreen, rect, Color.White);
 			}
 
-			// The frame is drawn after the game screen and covers the whole back buffer.
+			// The frame is drawn after the game screen over the whole back buffer; alpha blending
+			// lets the game show through its transparent middle.
 			spriteBatch.Draw(frame, frameRect, Color.White);
 			spriteBatch.End();
 

@@ -11,6 +11,10 @@ namespace com.alrania.engine.gameobject {
 		
 		private const int TIME_BEFORE_CLIPPING_GETS_ACTIVE = 120;
 		private const int MAX_CHILDREN = 10;
+		/// <summary>
+		/// The hero's animation when it is added: the idle stand.
+		/// </summary>
+		public const int ANIMATION_MAIN_CHARACTER = 4;
 		
 		public int objectType;
 		public bool active;

@@ -75,6 +75,19 @@ namespace com.alrania.engine.games
 			EVENT_ORB=5, EVENT_STAR=6, EVENT_ENERGY=7, EVENT_ROCKET=8, EVENT_LASER=9, 
 			EVENT_HOMING=10, EVENT_SMART_BOMB=11, 
 			EVENT_SCORE_10000=12, EVENT_SCORE_30000 = 13;
+
+		/// <summary>
+		/// A hostage with this extraInteger shows the bad ending instead of a dialog.
+		/// </summary>
+		public const int BAD_ENDING = 8;
+		public const string WINDOW_BAD_ENDING = "bad_ending";
+
+		/// <summary>
+		/// Blink periods in drawn frames; the text shows for the first half of each.
+		/// </summary>
+		public const int
+			GAME_OVER_BLINK_COUNTER = 60, GAME_OVER_BLINK_HALF = 30,
+			PRESS_START_BLINK_COUNTER = 60, PRESS_START_BLINK_HALF = 30;
 			
 		private bool 
 			timeToStartGame;

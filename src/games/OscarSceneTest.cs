@@ -5,7 +5,6 @@ using com.alrania.engine.windowsystem;
 using com.alrania.engine.background;
 using com.alrania.engine.adapters;
 using com.alrania.engine.gameadapters;
-using com.alrania.engine.animation;
 using com.alrania.engine.gameobject.animation;
 
 namespace com.alrania.engine.games {

@@ -3,7 +3,6 @@ using com.alrania.engine.script;
 using com.alrania.engine.gameobject;
 using com.alrania.engine.util;
 using com.alrania.engine.windowsystem;
-using com.alrania.engine.animation;
 using Microsoft.Xna.Framework;
 using com.alrania.engine.adapters;
 
@@ -127,7 +126,7 @@ namespace com.alrania.engine.games {
 				// its script.
 				mainSphere.position.y			= engine.getScene().getMap().getLowestStandableForXPosition(backgroundPosition.x + startX) - 960;
 	
-				mainSphereObject				= engine.gameObjectManager.addObject(GameObject.TYPE_HERO_SHIELD, mainSphere, mainSphereScript);
+				mainSphereObject				= engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACITVE, mainSphere, mainSphereScript);
 				createMainSphere				= false;						
 				mainSphereCounter				= DEAD_FLASH_COUNTER;						
 			}
@@ -143,8 +142,8 @@ namespace com.alrania.engine.games {
 				// With DEAD_FLASH_COUNTER 180, this clears red and green enemies near the sphere
 				// when 60 frames remain.
 				if (mainSphereCounter == DEAD_FLASH_COUNTER / 3) {
-					engine.gameObjectManager.smartBomb(200, GameObject.TYPE_ENEMY_RED, null);
-					engine.gameObjectManager.smartBomb(200, GameObject.TYPE_ENEMY_GREEN, null);
+					engine.gameObjectManager.smartBomb(200, GameObjectManager.ENEMY, null);
+					engine.gameObjectManager.smartBomb(200, GameObjectManager.ENEMY_BULLET, null);
 				} else if (mainSphereCounter == 0 && dead == 0) {
 					if (isPlayer(mainGubbe)) {
 						mainGubbe.active				= false;						
@@ -224,7 +223,7 @@ namespace com.alrania.engine.games {
 
 			if (dash == 0) {
 				// setting fireCounter to max when pressing space or enter					
-				if (inputAdapter.isPressedUnrepeated(KeySettings.KEY_SPACE) || inputAdapter.isPressedUnrepeated(KeySettings.KEY_ENTER)) {
+				if (inputAdapter.isPressedUnrepeated(WindowInputHelper.FIRE_1) || inputAdapter.isPressedUnrepeated(WindowInputHelper.FIRE_2)) {
 					// A single press keeps the main gun firing for FIRECOUNTER_MAX frames.
 					fireCounter						= FIRECOUNTER_MAX;					
 				} 
@@ -236,15 +235,15 @@ namespace com.alrania.engine.games {
 					fire							= false;
 				}
 				
-				if (inputAdapter.isPressed(KeySettings.KEY_DOWN)) {
+				if (inputAdapter.isPressed(WindowInputHelper.DOWN)) {
 					look							= true;
 				} 
 			}
 			
-			if (inputAdapter.isPressed(KeySettings.KEY_RIGHT) && dash == 0) {
+			if (inputAdapter.isPressed(WindowInputHelper.RIGHT) && dash == 0) {
 				mainGubbe.mirrored.x				= 1;
 				
-				if (inputAdapter.isPressedUnrepeated(KeySettings.KEY_RIGHT)) {
+				if (inputAdapter.isPressedUnrepeated(WindowInputHelper.RIGHT)) {
 					// Two unrepeated presses of the same direction within 15 frames start a dash,
 					// but only with the dash ability.
 					if (lastRightPressTimer != 0 && abilityType == ABILITY_DASH) {
@@ -267,10 +266,10 @@ namespace com.alrania.engine.games {
 						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(0, 0, 6);				
 					}						
 				}
-			} else if (inputAdapter.isPressed(KeySettings.KEY_LEFT) && dash == 0) {
+			} else if (inputAdapter.isPressed(WindowInputHelper.LEFT) && dash == 0) {
 				mainGubbe.mirrored.x				= -1;
 				
-				if (inputAdapter.isPressedUnrepeated(KeySettings.KEY_LEFT)) {
+				if (inputAdapter.isPressedUnrepeated(WindowInputHelper.LEFT)) {
 					if (lastLeftPressTimer != 0 && abilityType == ABILITY_DASH) {
 						dash						= DASH_INIT_TIME;
 						dashDir						= -1;
@@ -306,7 +305,7 @@ namespace com.alrania.engine.games {
 			// not able to do anything special when dashing!
 			if (dash == 0) {
 				if (look && mainGubbe.gravityRunner.isStanding()) {
-					if (inputAdapter.isPressedUnrepeated(KeySettings.KEY_UP)) {
+					if (inputAdapter.isPressedUnrepeated(WindowInputHelper.UP)) {
 						mainGubbe.gravityRunner.drop(mainGubbe, 8);
 						codeTree				= false;					
 					} else if (fire) {
@@ -316,7 +315,7 @@ namespace com.alrania.engine.games {
 						mainGubbe.animationRunnerVariables.setAnimationStartOrAtEnd(3, 1, 7);					
 						codeTree				= false;					
 					}									
-				} else if (inputAdapter.isPressed(KeySettings.KEY_UP)) {
+				} else if (inputAdapter.isPressed(WindowInputHelper.UP)) {
 					// In the air the jump is renewed each frame while up is held; on the ground it
 					// needs jumpIsOk, so holding up does not jump again on landing.
 					if (!mainGubbe.gravityRunner.isStanding() || mainGubbe.gravityRunner.isStanding() && jumpIsOk) {
@@ -403,7 +402,7 @@ namespace com.alrania.engine.games {
 			mainCharacter.position.x						= backgroundPosition.x + startX;
 			mainCharacter.position.y						= engine.getScene().getMap().getLowestStandableForXPosition(backgroundPosition.x + startX);
 				
-			mainGubbe										= engine.gameObjectManager.addObject(GameObject.TYPE_HERO, mainCharacter, mainGubbeScript);												
+			mainGubbe										= engine.gameObjectManager.addObject(GameObjectManager.MAIN, mainCharacter, mainGubbeScript);												
 			mainGubbe.animationRunnerVariables.animation	= GameObject.ANIMATION_MAIN_CHARACTER;
 			
 			mainPodCollection.reCreate(engine, mainGubbe);
@@ -494,7 +493,7 @@ namespace com.alrania.engine.games {
 				gameObject.rotation				= 0;
 			}
 
-			gameObject.setAim(Aim.TARGET_TYPE_CLOSEST_OBJECT, Aim.TYPE_MOVEMENT_FACING, 5, gom.getRunningObjects(GameObject.TYPE_ENEMY_RED), -1);
+			gameObject.setAim(Aim.TARGET_TYPE_CLOSEST_OBJECT, Aim.TYPE_MOVEMENT_FACING, 5, gom.getRunningObjects(GameObjectManager.ENEMY), -1);
 			
 			// Homing has the longest reload, 60 frames, against 20 for grenades and 10 for laser
 			// and rockets.
@@ -513,7 +512,7 @@ namespace com.alrania.engine.games {
 			lastFiredSecondaryWeaponCounter		= 20;
 			gameObject.movement.speed			= 4;
 			gameObject.energy					= 100;
-			gameObject.gravityRunner.impactAction			= GravityRunner.IMPACT_ACTION_RANDOM_FLY;
+			gameObject.gravityRunner.impactAction			= GravityRunner.IMPACT_ACTION_BOUNCE;
 			return false;
 		}
 		
@@ -528,7 +527,7 @@ namespace com.alrania.engine.games {
 			dead								= 0;
 
 			// creating a sphere to zoom in the main character
-			mainGubbe							= engine.gameObjectManager.addObject(GameObject.TYPE_HERO, mainCharacter, mainGubbeScript);
+			mainGubbe							= engine.gameObjectManager.addObject(GameObjectManager.MAIN, mainCharacter, mainGubbeScript);
 			mainGubbe.active					= false;						
 			mainGubbe.dead						= true;						
 			
@@ -558,13 +557,13 @@ namespace com.alrania.engine.games {
 	    /// </summary>
 	    public bool checkIfHit(Oscar oscar, Engine engine, GameObject gameObject, SoundAdapter explosionSound, SoundAdapter pickupSound, SoundAdapter pickupStarSound, SoundAdapter captiveSound) {
 	    	// if hit by bad guy, return;
-			if (gameObject.objectType == GameObject.TYPE_ENEMY_GREEN) {
+			if (gameObject.objectType == GameObjectManager.ENEMY_BULLET) {
 				if (dead > 0) {
 					return true;
 				}				
 				makeDead(explosionSound);										
 				return false;
-			} else if (gameObject.objectType == GameObject.TYPE_ENEMY_RED) {
+			} else if (gameObject.objectType == GameObjectManager.ENEMY) {
 				if (undeadFlashingCounter > 0 || dead > 0) {
 					return true;
 				}				
@@ -581,63 +580,63 @@ namespace com.alrania.engine.games {
 				if (gameObject.animationRunnerVariables.animation == 0) { // fire power
 					if (firePower < 3) {
 						firePower ++;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_POWERUP, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
 						score 			+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 				}
 				if (gameObject.animationRunnerVariables.animation == 1) { // GRENADE
 					if (currentSecondaryWeapon == GRENADE) {
 						score 			+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_GRENADE, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_GRENADE, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					currentSecondaryWeapon		= GRENADE;
 				}
 				if (gameObject.animationRunnerVariables.animation == 3) { // LASER
 					if (currentSecondaryWeapon == LASER) {
 						score 			+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_LASER, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_LASER, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					currentSecondaryWeapon		= LASER;
 				}
 				if (gameObject.animationRunnerVariables.animation == 4) { // HOMING
 					if (currentSecondaryWeapon == HOMING) {
 						score 			+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_HOMING, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_HOMING, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					currentSecondaryWeapon		= HOMING;
 				}
 				if (gameObject.animationRunnerVariables.animation == 5) {	// ROCKETS
 					if (currentSecondaryWeapon == ROCKET) {
 						score 			+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_ROCKETS, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_ROCKET, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					currentSecondaryWeapon		= ROCKET;
 				}
 				if (gameObject.animationRunnerVariables.animation == 2) { 	// JUMP
 					if (abilityType == ABILITY_JUMP) {
 						score 					+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_JUMP, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_JUMP, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					abilityType					= ABILITY_JUMP;
 				}
 				if (gameObject.animationRunnerVariables.animation == 8) { 	// DASH
 					if (abilityType == ABILITY_DASH) {
 						score 					+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_WEAPON_DASH, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_DASH, getPlayerX(oscar), getPlayerY(oscar));
 					}						
 					abilityType					= ABILITY_DASH;
 				}
@@ -646,10 +645,10 @@ namespace com.alrania.engine.games {
 					// second pod.
 					if (mainPodCollection.numberOfActivePods() == 1) {
 						score 					+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
 						mainPodCollection.addMainPod(engine, mainGubbe);
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_AUXILLIARY_POD, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_ORB, getPlayerX(oscar), getPlayerY(oscar));
 					}									
 				}							
 
@@ -659,9 +658,9 @@ namespace com.alrania.engine.games {
 					if (shieldPower > 3) {
 						shieldPower					= 3;
 						score 						+=1000;
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_FIREPOWER_MAX, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SCORE_1000, getPlayerX(oscar), getPlayerY(oscar));
 					} else {
-						oscar.eventTextHandler.activate(engine, Oscar.EVENT_SHIELD, getPlayerX(oscar), getPlayerY(oscar));
+						oscar.eventTextHandler.activate(engine, Oscar.EVENT_ENERGY, getPlayerX(oscar), getPlayerY(oscar));
 					}										
 				}	
 				
@@ -671,9 +670,9 @@ namespace com.alrania.engine.games {
 					smartBomb.position.x	= 176;
 					smartBomb.position.y	= 96;
 					smartBomb.relative.value = RelativeType.SCREEN;
-					engine.gameObjectManager.addObject(GameObject.TYPE_HERO_SHIELD, smartBomb, mainGubbeScript);
-					engine.gameObjectManager.smartBomb(400, GameObject.TYPE_ENEMY_RED, mainGubbe);
-					engine.gameObjectManager.smartBomb(400, GameObject.TYPE_ENEMY_GREEN, null);					
+					engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACITVE, smartBomb, mainGubbeScript);
+					engine.gameObjectManager.smartBomb(400, GameObjectManager.ENEMY, mainGubbe);
+					engine.gameObjectManager.smartBomb(400, GameObjectManager.ENEMY_BULLET, null);					
 					oscar.eventTextHandler.activate(engine, Oscar.EVENT_SMART_BOMB, getPlayerX(oscar), getPlayerY(oscar));									
 				}																			
 
@@ -694,7 +693,7 @@ namespace com.alrania.engine.games {
 				score								+= gameObject.score;
 				gameObject.active 					= false;						
 				oscar.goldStarCollected();
-				oscar.eventTextHandler.activate(engine, Oscar.EVENT_STAR_GOLD, getPlayerX(oscar), getPlayerY(oscar));								
+				oscar.eventTextHandler.activate(engine, Oscar.EVENT_STAR, getPlayerX(oscar), getPlayerY(oscar));								
 				return true;
 			} else if (Constants.HOSTAGE.Equals(gameObject.propertiesName)) {
 				captiveSound.play(Constants.SOUND_VOLUME, false);

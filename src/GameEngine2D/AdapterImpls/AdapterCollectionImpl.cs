@@ -1,6 +1,5 @@
 using com.alrania.engine.adapters;
 using com.alrania.engine.gameadapters;
-using GameEngine2D.JavaManualTranslation.GameAdapters;
 
 namespace GameEngine2D.AdapterImpls
 {

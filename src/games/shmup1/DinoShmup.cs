@@ -8,7 +8,6 @@ using com.alrania.engine.scene;
 using com.alrania.engine.script;
 using com.alrania.engine.transitions;
 using com.alrania.engine.util;
-using com.alrania.engine.util.ui;
 using com.alrania.engine.windowsystem;
 using Microsoft.Xna.Framework;
 
