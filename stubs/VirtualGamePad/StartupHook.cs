@@ -3,6 +3,7 @@
 // two virtual game controllers to SDL, the library MonoGame reads its pads from, and presses their
 // buttons from lines on standard input: "<pad 1|2> <A|B|X|Y|Back|Start|Up|Down|Left|Right> <down|up>".
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -12,6 +13,7 @@ public static class StartupHook
 	const uint SDL_INIT_JOYSTICK = 0x200, SDL_INIT_GAMECONTROLLER = 0x2000;
 	const int SDL_JOYSTICK_TYPE_GAMECONTROLLER = 1;
 
+	[DllImport(SDL)] static extern int SDL_SetHint(string name, string value);
 	[DllImport(SDL)] static extern int SDL_InitSubSystem(uint flags);
 	[DllImport(SDL)] static extern int SDL_JoystickAttachVirtual(int type, int naxes, int nbuttons, int nhats);
 	[DllImport(SDL)] static extern IntPtr SDL_JoystickOpen(int deviceIndex);
@@ -27,8 +29,12 @@ public static class StartupHook
 
 	public static void Initialize()
 	{
-		if (pads[0] != IntPtr.Zero)
+		// Only in a MonoGame program: the hook is also loaded into every other .NET process that
+		// inherits the variable, such as the dotnet command itself, which must not take the input.
+		if (pads[0] != IntPtr.Zero || !File.Exists(Path.Combine(AppContext.BaseDirectory, "MonoGame.Framework.dll")))
 			return;
+		// The pads are fed from standard input, not the window, so presses count without focus.
+		SDL_SetHint("SDL_JOYSTICK_ALLOW_BACKGROUND_EVENTS", "1");
 		SDL_InitSubSystem(SDL_INIT_JOYSTICK | SDL_INIT_GAMECONTROLLER);
 		for (int i = 0; i < pads.Length; i++)
 			pads[i] = SDL_JoystickOpen(SDL_JoystickAttachVirtual(SDL_JOYSTICK_TYPE_GAMECONTROLLER, 6, buttonNames.Length, 0));
