@@ -351,9 +351,11 @@ namespace com.alrania.engine.games
 			// default hiscore list
 			this.hiscoreList.clear ();
 			
-			// If loading fails, the list emptied above is filled again with the defaults.
+			// If loading fails, the list is emptied of what a short file filled and takes the
+			// defaults again.
 			if (!StaticHolder.Resources.loadHiscores(hiscoreList.getList(), saveFileName))
 			{
+				this.hiscoreList.clear ();
 				setDefaultHiscoreList ();
 			}
 		}

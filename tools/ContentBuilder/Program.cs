@@ -1,0 +1,445 @@
+// Writes the game's content under src/Content/resources: blank placeholder art, sound and music as
+// uncompressed MonoGame XNB files, and the engine's own binary data (scenes, maps, game objects,
+// animated objects, windows), big-endian, in the order their loaders read them.
+// Run from the repository's root: dotnet run --project tools/ContentBuilder
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+static partial class Program
+{
+	static string root = "src/Content/resources/";
+
+	static void Main()
+	{
+		Art();
+		Audio();
+		Windows();
+		Hero();
+		Scenes();
+	}
+
+	// ---- XNB placeholders -------------------------------------------------------------------
+
+	/// <summary>
+	/// An uncompressed XNB for DesktopGL: header, type readers, no shared resources, one object.
+	/// </summary>
+	static void Xnb(string name, string[] readers, Action<BinaryWriter> content)
+	{
+		MemoryStream body = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(body);
+		w.Write7BitEncodedInt(readers.Length);
+		foreach (string reader in readers)
+		{
+			w.Write("Microsoft.Xna.Framework.Content." + reader);
+			w.Write(0);
+		}
+		w.Write7BitEncodedInt(0);
+		w.Write7BitEncodedInt(1);
+		content(w);
+		w.Flush();
+
+		string path = root + name + ".xnb";
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		using BinaryWriter file = new BinaryWriter(File.Create(path));
+		file.Write(Encoding.ASCII.GetBytes("XNBd"));
+		file.Write((byte)5);
+		file.Write((byte)0);
+		file.Write((int)(10 + body.Length));
+		file.Write(body.ToArray());
+	}
+
+	/// <summary>
+	/// A plain solid colour texture, SurfaceFormat.Color.
+	/// </summary>
+	static void Image(string name, int width, int height, uint rgba)
+	{
+		Xnb(name, new[] { "Texture2DReader" }, w =>
+		{
+			w.Write(0);
+			w.Write(width);
+			w.Write(height);
+			w.Write(1);
+			w.Write(width * height * 4);
+			for (int i = 0; i < width * height; i++)
+			{
+				w.Write((byte)(rgba >> 24));
+				w.Write((byte)(rgba >> 16));
+				w.Write((byte)(rgba >> 8));
+				w.Write((byte)rgba);
+			}
+		});
+	}
+
+	/// <summary>
+	/// A tenth of a second of 16-bit mono PCM silence.
+	/// </summary>
+	static void Sound(string name)
+	{
+		Xnb(name, new[] { "SoundEffectReader" }, w =>
+		{
+			w.Write(18);
+			w.Write((short)1);
+			w.Write((short)1);
+			w.Write(22050);
+			w.Write(44100);
+			w.Write((short)2);
+			w.Write((short)16);
+			w.Write((short)0);
+			w.Write(4410);
+			w.Write(new byte[4410]);
+			w.Write(0);
+			w.Write(2205);
+			w.Write(100);
+		});
+	}
+
+	/// <summary>
+	/// A song that plays a half second of silence, an Ogg Vorbis file of its own name beside it.
+	/// </summary>
+	static void Song(string name)
+	{
+		Xnb(name, new[] { "SongReader", "Int32Reader" }, w =>
+		{
+			w.Write(Path.GetFileName(name) + ".ogg");
+			w.Write7BitEncodedInt(2);
+			w.Write(500);
+		});
+		System.Diagnostics.Process.Start("sox", "-n -r 22050 -c 1 " + root + name + ".ogg trim 0 0.5").WaitForExit();
+	}
+
+	static void Art()
+	{
+		Image("xbox_frame", 4, 4, 0x00000000);
+		Image("fonts/font", 58 * 8, 8, 0xffffffff);
+		Image("fonts/font1616", 58 * 16, 16, 0xffffffff);
+		Image("fonts/font0808", 58 * 8, 8, 0xffffffff);
+		Image("images/white32x32", 32, 32, 0xffffffff);
+		Image("images/press_start_background", 352, 192, 0x203060ff);
+		Image("images/window_bkg", 32, 32, 0x101828ff);
+		Image("images/star_empty", 12, 12, 0x606060ff);
+		Image("images/star_a0", 12, 12, 0xe0e0e0ff);
+		Image("images/star_gold_a0", 12, 12, 0xffd000ff);
+		Image("images/hero", 14, 30, 0x30c030ff);
+		Image("images/hero_2", 14, 30, 0x30c0c0ff);
+		Image("images/shot", 8, 4, 0xffff60ff);
+		Image("images/grenade", 6, 6, 0xc0c0c0ff);
+		Image("images/laser", 16, 2, 0xff60ffff);
+		Image("images/rocket", 10, 4, 0xff8000ff);
+		Image("images/homing", 6, 6, 0x60ffffff);
+		Image("images/sphere", 24, 24, 0x8080ffff);
+		Image("images/pod", 8, 8, 0xa0ffa0ff);
+		Image("images/flash", 352, 192, 0xffffffff);
+		Image("images/spark", 8, 8, 0xffa040ff);
+		// Tile 1 of a set is never drawn; 2 is ground, 3 a platform, 4 deadly water.
+		Xnb("maps/tiles", new[] { "Texture2DReader" }, w =>
+		{
+			uint[] colours = { 0x00000000, 0x806040ff, 0x909090ff, 0x2040c0ff };
+			w.Write(0);
+			w.Write(128);
+			w.Write(32);
+			w.Write(1);
+			w.Write(128 * 32 * 4);
+			for (int i = 0; i < 128 * 32; i++)
+			{
+				uint c = colours[i % 128 / 32];
+				w.Write(new[] { (byte)(c >> 24), (byte)(c >> 16), (byte)(c >> 8), (byte)c });
+			}
+		});
+	}
+
+	static void Audio()
+	{
+		foreach (string name in new[] { "shoot1", "pjong1", "bejong", "explosion1", "pjong2", "menu_change", "menu_select" })
+			Sound("sounds/" + name);
+		foreach (string name in new[] { "hr_titel", "hr_boss", "hr_stage", "hr_stage_ar", "hr_stage_sw", "hr_stage_lu", "harbour", "gain" })
+			Song("music/" + name);
+	}
+
+	// ---- the engine's binary files ----------------------------------------------------------
+
+	/// <summary>
+	/// Big-endian ints and floats and strings with a 16-bit length, as StreamImpl reads them.
+	/// </summary>
+	class Be
+	{
+		MemoryStream bytes = new MemoryStream();
+
+		public Be I(params int[] values)
+		{
+			foreach (int v in values)
+				bytes.Write(new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
+			return this;
+		}
+
+		public Be F(params float[] values)
+		{
+			foreach (float v in values)
+				I(BitConverter.SingleToInt32Bits(v));
+			return this;
+		}
+
+		public Be S(string text)
+		{
+			bytes.WriteByte((byte)(text.Length >> 8));
+			bytes.WriteByte((byte)text.Length);
+			bytes.Write(Encoding.Latin1.GetBytes(text));
+			return this;
+		}
+
+		public void Save(string name)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(root + name));
+			File.WriteAllBytes(root + name, bytes.ToArray());
+		}
+	}
+
+	/// <summary>
+	/// An emitter: the .g2d it emits (without extension), Emitter's type, offset, direction,
+	/// speed and period or time.
+	/// </summary>
+	record Emit(string obj, int type, float x, float y, float direction, float speed, int atTime);
+
+	/// <summary>
+	/// A joint with one image, drawn centred on its position.
+	/// </summary>
+	record Joint(string id, string image, float x, float y, float alpha = 1, float scale = 1, Emit[] emitters = null, Joint[] children = null);
+
+	/// <summary>
+	/// One animation: its AnimationRunnerVariables type and its keyframes (time, pose).
+	/// </summary>
+	record Anim(int type, params (int time, Joint pose)[] frames);
+
+	const int LOOP = 0, ONCE_STAND = 1, ONCE_REMOVE = 2;
+	const int REPEATING_IMMEDIATE = 1, ONCE = 0;
+
+	static void WriteJoint(Be b, Joint j)
+	{
+		b.S(j.id).S(j.image).F(0, 0, 0, j.x, j.y, 0, j.scale, j.scale).I(0).F(0, 0).I(1, 1).F(j.alpha).I(0);
+		Emit[] emitters = j.emitters ?? new Emit[0];
+		b.I(emitters.Length);
+		foreach (Emit e in emitters)
+			b.S(e.obj).I(e.type).F(e.x, e.y, e.direction).I(0).F(e.speed).I(e.atTime).S("");
+		Joint[] children = j.children ?? new Joint[0];
+		b.I(children.Length);
+		foreach (Joint c in children)
+			WriteJoint(b, c);
+	}
+
+	static void P2d(string name, params Anim[] anims)
+	{
+		Be b = new Be().I(anims.Length);
+		foreach (Anim a in anims)
+		{
+			b.I(a.type, a.frames.Length);
+			foreach (var f in a.frames)
+			{
+				b.I(f.time).S("null").I(0);
+				WriteJoint(b, f.pose);
+			}
+		}
+		b.Save("objects/" + name);
+	}
+
+	/// <summary>
+	/// A still animation of one image.
+	/// </summary>
+	static Anim Still(string image, float y = 0) => new Anim(LOOP, (0, new Joint("body", image, 0, y)));
+
+	/// <summary>
+	/// A dying animation: the image fades out over 20 frames and the object is removed.
+	/// </summary>
+	static Anim Fade(string image, float y = 0) =>
+		new Anim(ONCE_REMOVE, (0, new Joint("body", image, 0, y)), (20, new Joint("body", image, 0, y, 0)));
+
+	const int ENEMY = 0, ENEMY_BULLET = 1, MAIN = 2, MAIN_BULLET = 3, NON_INTERACTIVE = 4, PICKUP = 5;
+
+	/// <summary>
+	/// A .g2d; the collision box (centre and size) is the same for each of its animations.
+	/// </summary>
+	static void G2d(string name, string p2d, int type, int animations, float[] box, int energy = 1, int score = 0,
+		bool gravity = false, int jump = 0, int fall = 0, int idle = 0, int dead = 0, bool elevator = false,
+		bool autoClip = true, bool collide = true, string script = "null", string deadScript = "null", int impact = 0)
+	{
+		Be b = new Be().S(name).S(p2d).I(type + 1, gravity ? 1 : 0, jump, fall, idle, dead, elevator ? 1 : 0,
+			autoClip ? 1 : 0, 1, energy, score, collide ? 3 : 0, 0).F(box).S(script).S(deadScript).I(impact, animations);
+		for (int i = 0; i < animations; i++)
+			b.I(1).F(box);
+		b.Save("gameobjects/" + name);
+	}
+
+	static void Hero()
+	{
+		foreach (int n in new[] { 1, 2 })
+		{
+			string suffix = n == 1 ? "" : "_2";
+			string image = "hero" + suffix + ".png";
+			Emit[] fire = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, -18, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -24, 150, 4, 8) };
+			Emit[] fireDown = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, -8, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -12, 150, 4, 8) };
+			Joint stand = new Joint("body", image, 0, -15);
+			Joint crouch = new Joint("body", image, 0, -8, 1, 0.6f);
+			Anim firing(Joint pose) => new Anim(LOOP, (0, pose), (24, pose));
+			// 0 walk, 1 jump, 2 fall, 3 look down, 4 stand, 5 fire standing, 6 fire walking or
+			// jumping, 7 fire looking down, 8 dash, 9 dead.
+			P2d("main_char" + suffix + ".p2d",
+				new Anim(LOOP, (0, stand), (10, new Joint("body", image, 0, -16)), (20, stand)),
+				Still(image, -15), Still(image, -15),
+				new Anim(ONCE_STAND, (0, stand), (8, crouch)),
+				Still(image, -15),
+				firing(stand with { emitters = fire }), firing(stand with { emitters = fire }),
+				firing(crouch with { emitters = fireDown }),
+				Still(image, -12),
+				Fade(image, -15));
+			G2d("main_char" + suffix + ".g2d", "main_char" + suffix + ".p2d", MAIN, 10, new float[] { 0, -15, 10, 26 },
+				energy: 1, gravity: true, jump: 1, fall: 2, idle: 4, dead: 9, autoClip: false);
+
+			// main gun: fireCreated picks animation 0, 2 or 3 by fire power; 4 is the hit
+			P2d("main_fire" + suffix + ".p2d", Still("shot.png"), Still("shot.png"), new Anim(LOOP, (0, new Joint("body", "shot.png", 0, 0, 1, 1.5f))),
+				new Anim(LOOP, (0, new Joint("body", "shot.png", 0, 0, 1, 2))), Fade("spark.png"));
+			G2d("main_fire_" + n + ".g2d", "main_fire" + suffix + ".p2d", MAIN_BULLET, 5, new float[] { 0, 0, 8, 6 }, energy: 50, dead: 4);
+
+			P2d("grenade" + suffix + ".p2d", Still("grenade.png"), Fade("spark.png"));
+			G2d("grenade_" + n + ".g2d", "grenade" + suffix + ".p2d", MAIN_BULLET, 2, new float[] { 0, -3, 6, 6 }, energy: 100, dead: 1,
+				gravity: true, impact: 2);
+			P2d("plasma" + suffix + ".p2d", Still("laser.png"), Fade("spark.png"));
+			G2d("plasma" + suffix + ".g2d", "plasma" + suffix + ".p2d", MAIN_BULLET, 2, new float[] { 0, 0, 16, 4 }, energy: 10, dead: 1);
+			P2d("main_rocket" + suffix + ".p2d", Still("rocket.png"), Fade("spark.png"));
+			G2d("main_rocket" + suffix + ".g2d", "main_rocket" + suffix + ".p2d", MAIN_BULLET, 2, new float[] { 0, 0, 10, 6 }, energy: 20, dead: 1);
+			P2d("main_homing" + suffix + ".p2d", Still("homing.png"), Fade("spark.png"));
+			G2d("main_homing" + suffix + ".g2d", "main_homing" + suffix + ".p2d", MAIN_BULLET, 2, new float[] { 0, 0, 6, 6 }, energy: 50, dead: 1);
+
+			// the pods trail the hero and fire the main gun with it
+			Joint pod = new Joint("body", "pod.png", 0, 0);
+			P2d("main" + suffix + "_pod.p2d", Still("pod.png"),
+				new Anim(LOOP, (0, pod with { emitters = new[] { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 6, 0, 180, 8, 12) } }), (24, pod)));
+			G2d("main" + suffix + "_pod.g2d", "main" + suffix + "_pod.p2d", NON_INTERACTIVE, 2, new float[] { 0, 0, 8, 8 },
+				autoClip: false, collide: false);
+		}
+
+		P2d("main_sphere.p2d", Still("sphere.png", -12));
+		G2d("main_sphere.g2d", "main_sphere.p2d", NON_INTERACTIVE, 1, new float[] { 0, -12, 24, 24 }, autoClip: false, collide: false);
+		P2d("smart_bomb.p2d", new Anim(ONCE_REMOVE, (0, new Joint("body", "flash.png", 0, 0, 0.8f)), (30, new Joint("body", "flash.png", 0, 0, 0))));
+		G2d("smart_bomb.g2d", "smart_bomb.p2d", NON_INTERACTIVE, 1, new float[] { 0, 0, 352, 192 }, autoClip: false, collide: false);
+	}
+
+	// ---- maps and scenes --------------------------------------------------------------------
+
+	/// <summary>
+	/// A map 6 tiles high with four layers; only the standing layer, 3, holds tiles. Each row
+	/// string gives one tile value a column ('0' to '4').
+	/// </summary>
+	static void Map(string name, params string[] rows)
+	{
+		int width = rows[0].Length;
+		Be b = new Be().I(width, rows.Length, 32, 32, 4);
+		for (int layer = 0; layer < 4; layer++)
+			foreach (string row in rows)
+				foreach (char c in row)
+					b.I(layer == 3 ? c - '0' : 0);
+		b.I(4, 0, 1, 1, 2);
+		b.Save("maps/" + name);
+	}
+
+	/// <summary>
+	/// An object placement: it wakes when the camera comes within 16 pixels of it from the left.
+	/// </summary>
+	record Place(string g2d, float x, float y, string script = "null", int extra = 0, float direction = 0, float speed = 0, bool mirrored = false);
+
+	static void Scene(string name, string map, params Place[] places)
+	{
+		Be b = new Be().S(map).S("tiles.png").I(0, 0, 352, 192).S("").I(4).I(4);
+		for (int i = 0; i < 4; i++)
+			b.F(0, 1);
+		b.I(places.Length);
+		foreach (Place p in places)
+			b.I(0).S(p.g2d).I(p.mirrored ? 1 : 0, 0).S(p.script).F(p.x, p.y).I(0, 0).F(16).I(2).F(p.direction, p.speed, 0)
+				.I(0, 0, p.extra);
+		b.Save("scenes/" + name);
+	}
+
+	static void Scenes()
+	{
+		Map("intro.map",
+			"000000000000000000000000000000",
+			"000000000000000000000000000000",
+			"000000000000000000000000000000",
+			"000003330000000033300000000000",
+			"000000000000000000000000000000",
+			"222222222222222222222222222222");
+		Scene("intro.s2d", "intro.map");
+	}
+
+	// ---- windows ----------------------------------------------------------------------------
+
+	record Button(string label, string action, string parameter);
+
+	/// <summary>
+	/// A window: name, title lines and buttons. A window with buttons gets a focus group of the
+	/// same name, as large as its number of buttons.
+	/// </summary>
+	record Win(string name, string[] lines, params Button[] buttons);
+
+	const int UP = 0, DOWN = 1;
+
+	static void WindowFile(string file, params Win[] windows)
+	{
+		Be b = new Be();
+		List<Win> grouped = new List<Win>(windows).FindAll(w => w.buttons.Length > 0);
+		b.I(grouped.Count);
+		foreach (Win w in grouped)
+			b.S(w.name).I(w.buttons.Length, 1, DOWN, UP).S("sounds/menu_change.wav").S("sounds/menu_select.wav");
+		b.I(windows.Length);
+		foreach (Win w in windows)
+		{
+			int height = 16 + 12 * w.lines.Length + 12 * w.buttons.Length;
+			b.S(w.name).I(56, (192 - height) / 2, 240, height).S("window_bkg.png").F(0.9f).I(w.lines.Length + w.buttons.Length);
+			int y = 8;
+			foreach (string line in w.lines)
+			{
+				b.I(1).S(line).I(0, y, 240, 8, 1, 0).S("font.png").S("").I(0);
+				y += 12;
+			}
+			foreach (Button button in w.buttons)
+			{
+				b.I(0).S(button.label).S(w.name).I(0, y, button.label.Length * 8, 8).S("font.png").S("").I(1, 0).S(button.action).S(button.parameter);
+				y += 12;
+			}
+		}
+		b.Save("windows/" + file);
+	}
+
+	static Button Game(string label, string parameter) => new Button(label, "GAME", parameter);
+
+	static Button Show(string label, string window) => new Button(label, "WINDOW", window);
+
+	static Button ToHiscores() => Game("menu", "return_to_menu_show_hiscore");
+
+	static void Windows()
+	{
+		WindowFile("title.w2d",
+			new Win("title_screen", new[] { "main menu" }, Game("start game", "start_game"), Show("hiscores", "hiscore_list"),
+				Game("full screen", "full_screen"), Game("windowed", "windowed_screen"), Game("exit", "exit_game")),
+			new Win("trial_game_2", new[] { "buy the full game?" }, Game("buy", "buy_game"), Game("exit", "exit_game2")),
+			new Win("failed_to_buy", new[] { "purchase failed" }, Show("back", "title_screen")),
+			new Win("controller", new[] { "arrows move", "up jumps", "fire 1 shoots", "start pauses" }, Show("ok", "")));
+		List<Win> dialogs = new List<Win>();
+		for (int i = 1; i <= 8; i++)
+			dialogs.Add(new Win("dialog_" + i, new[] { "hostage " + i, "thank you!" }, Show("ok", "")));
+		dialogs.Add(new Win("bad_ending", new[] { "the end?", "not all stars found" }, ToHiscores()));
+		dialogs.Add(new Win("good_ending", new[] { "the end", "all hostages home" }, ToHiscores()));
+		WindowFile("dialog_1.w2d", dialogs.ToArray());
+		WindowFile("pause.w2d",
+			new Win("pause_menu", new[] { "pause" }, Show("resume", ""), Game("menu", "return_to_menu"), Game("hiscores", "return_to_menu_show_hiscore")),
+			new Win("trial_game", new[] { "trial over" }, Game("buy", "buy_game"), ToHiscores()),
+			new Win("game_over", new[] { "game over" }, ToHiscores()));
+		List<Win> stage = new List<Win>();
+		foreach (string s in new[] { "1a", "1b", "1c", "1d", "bonus" })
+			stage.Add(new Win("stage_get_ready_" + s, new[] { "stage " + s, "get ready" }));
+		for (int i = 0; i <= 3; i++)
+			stage.Add(new Win("stage_complete_" + i + "_stars", new[] { "stage complete", i + " stars" }));
+		stage.Add(new Win("stage_complete_all_gold_stars", new[] { "all gold stars" }));
+		stage.Add(new Win("stage_complete_not_all_gold_stars", new[] { "gold stars missing" }));
+		WindowFile("stage_complete.w2d", stage.ToArray());
+	}
+}
