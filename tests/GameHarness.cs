@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using com.alrania.engine;
 using com.alrania.engine.games;
+using com.alrania.engine.gameobject;
+using com.alrania.engine.scene;
 using com.alrania.engine.windowsystem;
 using GameEngine2D.AdapterImpls;
 using Xunit;
@@ -96,6 +99,73 @@ namespace GameEngine2D.Tests
 				if (windows.windows[i].isVisible())
 					return windows.windowNames[i];
 			return null;
+		}
+
+		public Player Player(int index)
+		{
+			return (Player)Field(oscar, index == 0 ? "player1" : "player2");
+		}
+
+		/// <summary>
+		/// From the press-start screen: start, start_game on the title, and frames until the
+		/// sphere has brought player 1's hero onto stage 1A.
+		/// </summary>
+		public Player StartGame()
+		{
+			Press(0, WindowInputHelper.START, 25);
+			Press(0, WindowInputHelper.FIRE_1, 60);
+			for (int i = 0; i < 1000 && !Playing(Player(0)); i++)
+				Frames(1);
+			return Player(0);
+		}
+
+		public static bool Playing(Player player)
+		{
+			return player.mainGubbe != null && player.mainGubbe.active && !player.mainGubbe.dead;
+		}
+
+		/// <summary>
+		/// The active objects of one of the manager's pools, by .g2d name.
+		/// </summary>
+		public List<GameObject> Objects(int pool, string name)
+		{
+			List<GameObject> found = new List<GameObject>();
+			for (int i = 0; i < RunningGameObjectCollection.MAX_NUMBER_OF_RUNNING_OBJECTS; i++)
+			{
+				GameObject go = engine.gameObjectManager.getRunningObjects(pool).get(i);
+				if (go.active && go.propertiesName == name)
+					found.Add(go);
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// Places a scene object of the given .g2d and script in front of the hero, as the scene
+		/// wakes one.
+		/// </summary>
+		public GameObject Place(string g2d, string script, float x, float y, int extraInteger = 0)
+		{
+			GameObject init = new GameObject();
+			init.setProperties(Properties(g2d));
+			init.position.x = x;
+			init.position.y = y;
+			init.extraInteger = extraInteger;
+			return engine.gameObjectManager.addObject(init.objectType, init, engine.getScriptCollection().get(script));
+		}
+
+		/// <summary>
+		/// Marks every placement of the scene as woken, so that only the objects a test places
+		/// come.
+		/// </summary>
+		public void StripScene()
+		{
+			foreach (GameObjectInit init in (GameObjectInit[])Field(engine.getScene(), "gameObjectInits"))
+				init.activated = true;
+		}
+
+		GameObjectProperties Properties(string g2d)
+		{
+			return ((GameObjectPropertiesCollection)Field(engine, "gameObjectPropertiesCollection")).add(g2d);
 		}
 
 		public void Dispose()

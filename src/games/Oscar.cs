@@ -697,6 +697,10 @@ namespace com.alrania.engine.games
 
 		public void objectDead (GameObject go, Engine engine)
 		{
+			// A hero killed by no hit, by a fall or a deadly tile, loses a shield as a hit one does.
+			if (player1.isPlayer (go) && player1.dead == 0) player1.makeDead (explosionSound);
+			else if (player2.isPlayer (go) && player2.dead == 0) player2.makeDead (explosionSound);
+
 			if (go.objectType == 0 && go.score >= 5000)
 			{
 				this.eventTextHandler.activate (engine, go.position.x - backgroundPosition.x, go.position.y - backgroundPosition.y - 16, go.score);

@@ -17,6 +17,7 @@ static partial class Program
 		Audio();
 		Windows();
 		Hero();
+		Enemies();
 		Scenes();
 	}
 
@@ -106,7 +107,8 @@ static partial class Program
 			w.Write7BitEncodedInt(2);
 			w.Write(500);
 		});
-		System.Diagnostics.Process.Start("sox", "-n -r 22050 -c 1 " + root + name + ".ogg trim 0 0.5").WaitForExit();
+		if (!File.Exists(root + name + ".ogg"))
+			System.Diagnostics.Process.Start("sox", "-n -r 22050 -c 1 " + root + name + ".ogg trim 0 0.5").WaitForExit();
 	}
 
 	static void Art()
@@ -132,6 +134,13 @@ static partial class Program
 		Image("images/pod", 8, 8, 0xa0ffa0ff);
 		Image("images/flash", 352, 192, 0xffffffff);
 		Image("images/spark", 8, 8, 0xffa040ff);
+		Image("images/walker", 20, 20, 0xc03030ff);
+		Image("images/flyer", 20, 12, 0xe04080ff);
+		Image("images/shooter", 16, 24, 0xa02020ff);
+		Image("images/big", 40, 40, 0x802020ff);
+		Image("images/enemy_bullet", 6, 6, 0xff4000ff);
+		foreach (var (kind, colour) in Pickups)
+			Image("images/pickup_" + kind, 10, 10, colour);
 		// Tile 1 of a set is never drawn; 2 is ground, 3 a platform, 4 deadly water.
 		Xnb("maps/tiles", new[] { "Texture2DReader" }, w =>
 		{
@@ -283,7 +292,8 @@ static partial class Program
 			// 0 walk, 1 jump, 2 fall, 3 look down, 4 stand, 5 fire standing, 6 fire walking or
 			// jumping, 7 fire looking down, 8 dash, 9 dead.
 			P2d("main_char" + suffix + ".p2d",
-				new Anim(LOOP, (0, stand), (10, new Joint("body", image, 0, -16)), (20, stand)),
+				// walking and firing while walking swap keeping their frame, so they have as many
+				new Anim(LOOP, (0, stand), (24, new Joint("body", image, 0, -17))),
 				Still(image, -15), Still(image, -15),
 				new Anim(ONCE_STAND, (0, stand), (8, crouch)),
 				Still(image, -15),
@@ -321,6 +331,43 @@ static partial class Program
 		G2d("main_sphere.g2d", "main_sphere.p2d", NON_INTERACTIVE, 1, new float[] { 0, -12, 24, 24 }, autoClip: false, collide: false);
 		P2d("smart_bomb.p2d", new Anim(ONCE_REMOVE, (0, new Joint("body", "flash.png", 0, 0, 0.8f)), (30, new Joint("body", "flash.png", 0, 0, 0))));
 		G2d("smart_bomb.g2d", "smart_bomb.p2d", NON_INTERACTIVE, 1, new float[] { 0, 0, 352, 192 }, autoClip: false, collide: false);
+	}
+
+	/// <summary>
+	/// The pickup kinds in the order of pickups.p2d's animations, as Player.checkIfHit reads them.
+	/// </summary>
+	static (string, uint)[] Pickups =
+	{
+		("power", 0xffff00ff), ("grenade", 0xc0c0c0ff), ("jump", 0x00ff80ff), ("laser", 0xff60ffff),
+		("homing", 0x60ffffff), ("rockets", 0xff8000ff), ("pod", 0xa0ffa0ff), ("shield", 0x4080ffff),
+		("dash", 0x80ff00ff), ("bomb", 0xffffffff), ("points", 0xffd700ff)
+	};
+
+	static void Enemies()
+	{
+		Anim[] kinds = Array.ConvertAll(Pickups, p => Still("pickup_" + p.Item1 + ".png", -5));
+		P2d("pickups.p2d", kinds);
+		G2d("pickups.g2d", "pickups.p2d", PICKUP, kinds.Length, new float[] { 0, -5, 12, 12 }, gravity: true);
+
+		P2d("enemy_bullet.p2d", Still("enemy_bullet.png"), Fade("spark.png"));
+		G2d("enemy_bullet.g2d", "enemy_bullet.p2d", ENEMY_BULLET, 2, new float[] { 0, 0, 6, 6 }, dead: 1);
+
+		// 0 alive, 1 dying, which drops a pickup chosen by the placement's extraInteger
+		Emit[] drop = { new Emit("pickups", ONCE, 0, -10, 0, 0, 0) };
+		void enemy(string name, float height, float[] box, int energy, int score, bool gravity, string script, Emit[] fire = null)
+		{
+			Joint body = new Joint("body", name + ".png", 0, -height / 2);
+			Anim alive = fire == null ? new Anim(LOOP, (0, body)) : new Anim(LOOP, (0, body with { emitters = fire }), (120, body));
+			P2d(name + ".p2d", alive, new Anim(ONCE_REMOVE, (0, body with { emitters = drop }), (20, body with { alpha = 0 })));
+			G2d(name + ".g2d", name + ".p2d", ENEMY, 2, box, energy: energy, score: score, gravity: gravity, dead: 1,
+				script: script);
+		}
+		enemy("walker", 20, new float[] { 0, -10, 18, 18 }, 100, 100, true, "walker.txt");
+		enemy("flyer", 12, new float[] { 0, -6, 18, 10 }, 50, 200, false, "flyer.txt");
+		enemy("shooter", 24, new float[] { 0, -12, 14, 22 }, 150, 300, true, "null",
+			new[] { new Emit("enemy_bullet", ONCE, -8, -16, 0, 2, 60) });
+		enemy("big", 40, new float[] { 0, -20, 36, 36 }, 600, 5000, true, "null",
+			new[] { new Emit("enemy_bullet", ONCE, -20, -20, 10, 2, 40), new Emit("enemy_bullet", ONCE, -20, -20, 350, 2, 80) });
 	}
 
 	// ---- maps and scenes --------------------------------------------------------------------
@@ -368,6 +415,27 @@ static partial class Program
 			"000000000000000000000000000000",
 			"222222222222222222222222222222");
 		Scene("intro.s2d", "intro.map");
+
+		string[] stage =
+		{
+			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
+			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
+			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
+			"00000000003333000000000000000000333330000000000000000000333300000000000000000000",
+			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
+			"22222222222222222222002222222222222222222222222002222222222222222222222222222222",
+		};
+		Map("tst1a.map", stage);
+		Scene("tst1a.s2d", "tst1a.map",
+			new Place("walker.g2d", 420, 160, "walker.txt", 0),
+			new Place("walker.g2d", 560, 160, "walker.txt", 1),
+			new Place("flyer.g2d", 760, 60, "flyer.txt", 2),
+			new Place("shooter.g2d", 900, 160, "null", 3),
+			new Place("walker.g2d", 1100, 160, "walker.txt", 4),
+			new Place("flyer.g2d", 1300, 50, "flyer.txt", 5),
+			new Place("big.g2d", 1600, 160, "null", 6),
+			new Place("walker.g2d", 1850, 160, "walker.txt", 1),
+			new Place("shooter.g2d", 2100, 160, "null", 2));
 	}
 
 	// ---- windows ----------------------------------------------------------------------------
