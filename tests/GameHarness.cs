@@ -8,6 +8,7 @@ using com.alrania.engine.gameobject;
 using com.alrania.engine.scene;
 using com.alrania.engine.windowsystem;
 using GameEngine2D.AdapterImpls;
+using Microsoft.Xna.Framework;
 using Xunit;
 
 namespace GameEngine2D.Tests
@@ -22,10 +23,15 @@ namespace GameEngine2D.Tests
 
 	/// <summary>
 	/// A Game1 started as Program starts it, up to LoadContent and its first frame, then stepped one
-	/// engine frame at a time with the buttons set on its input adapters.
+	/// engine frame at a time with the buttons set on its input adapters. MonoGame's audio does not
+	/// survive a second Game in one process, so the tests share one Game1, and each test after the
+	/// first starts afresh through Game1.reload, which builds the Engine and Oscar as LoadContent
+	/// does.
 	/// </summary>
 	public class GameHarness : IDisposable
 	{
+		static Game1 shared;
+
 		public Game1 game;
 		public Engine engine;
 		public Oscar oscar;
@@ -33,9 +39,23 @@ namespace GameEngine2D.Tests
 		public GameHarness()
 		{
 			Directory.SetCurrentDirectory(AppContext.BaseDirectory);
-			game = new Game1(false);
-			game.IsFixedTimeStep = false;
-			game.RunOneFrame();
+			if (shared == null)
+			{
+				shared = new Game1(false);
+				shared.IsFixedTimeStep = false;
+				shared.RunOneFrame();
+			}
+			else
+			{
+				typeof(Game1).GetMethod("reload", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shared, null);
+			}
+			game = shared;
+			game.fullScreen = false;
+			foreach (int button in new[] { 0, 1, 2, 3, 4, 5, 6, 7 })
+			{
+				Set(0, button, false);
+				Set(1, button, false);
+			}
 			engine = (Engine)Field(game, "engine");
 			oscar = (Oscar)Field(game, "oscar");
 		}
@@ -51,15 +71,21 @@ namespace GameEngine2D.Tests
 		}
 
 		/// <summary>
-		/// Runs engine frames; returns true when the engine asked to quit.
+		/// Runs engine frames, each updated and drawn by Game1; returns true when the engine asked
+		/// to quit.
 		/// </summary>
 		public bool Frames(int count)
 		{
 			bool quit = false;
 			for (int i = 0; i < count; i++)
+			{
 				quit |= engine.update();
+				draw.Invoke(game, new object[] { new GameTime() });
+			}
 			return quit;
 		}
+
+		static MethodInfo draw = typeof(Game1).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
 
 		/// <summary>
 		/// Presses a button (a WindowInputHelper constant) for one frame, releases it, and lets
@@ -170,7 +196,6 @@ namespace GameEngine2D.Tests
 
 		public void Dispose()
 		{
-			game.Dispose();
 		}
 	}
 }

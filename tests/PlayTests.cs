@@ -1,5 +1,6 @@
 using com.alrania.engine.games;
 using com.alrania.engine.gameobject;
+using com.alrania.engine.util;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
 using static com.alrania.engine.windowsystem.WindowInputHelper;
@@ -121,6 +122,232 @@ namespace GameEngine2D.Tests
 				h.Frames(1);
 			Assert.True(GameHarness.Playing(player));
 			Assert.True(player.undeadFlashingCounter > 0);
+		}
+
+		[Fact]
+		public void AKilledEnemyDropsThePickupItsExtraIntegerChoosesAndItsScoreGoesToTheShooter()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			GameObject walker = h.Place("walker.g2d", "walker.txt", 150, 160, 0);
+			h.Press(0, FIRE_1, 40);
+			Assert.False(walker.active && !walker.dead);
+			Assert.Equal(100, player.score);
+			GameObject pickup = Assert.Single(h.Objects(PICKUP, "pickups.g2d"));
+			Assert.Equal(0, pickup.animationRunnerVariables.animation);
+			h.Set(0, RIGHT, true);
+			h.Frames(70);
+			h.Set(0, RIGHT, false);
+			Assert.False(pickup.active);
+			Assert.Equal(1, player.firePower);
+
+			// the secondary weapon pickup turns grenade, laser, homing, rockets in turn
+			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 40, 160, 1).energy = 0;
+			h.Frames(70);
+			Assert.Equal(3, Assert.Single(h.Objects(PICKUP, "pickups.g2d")).animationRunnerVariables.animation);
+		}
+
+		[Fact]
+		public void PickupKindsAndTheirRepeats()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			int Collect(int kind)
+			{
+				int score = player.score;
+				GameObject pickup = h.Place("pickups.g2d", "null", player.mainGubbe.position.x, 160);
+				pickup.animationRunnerVariables.setAnimation(kind);
+				h.Frames(2);
+				Assert.False(pickup.active);
+				return player.score - score;
+			}
+			for (int level = 1; level <= 3; level++)
+			{
+				Assert.Equal(0, Collect(0));
+				Assert.Equal(level, player.firePower);
+			}
+			Assert.Equal(1000, Collect(0));
+			Assert.Equal(3, player.firePower);
+			int[] weapons = { 1, 3, 4, 5 };
+			for (int weapon = 0; weapon < 4; weapon++)
+			{
+				Assert.Equal(0, Collect(weapons[weapon]));
+				Assert.Equal(weapon, player.currentSecondaryWeapon);
+				Assert.Equal(1000, Collect(weapons[weapon]));
+			}
+			Assert.Equal(0, Collect(2));
+			Assert.Equal(1000, Collect(2));
+			Assert.Equal(0, Collect(8));
+			Assert.Equal(1000, Collect(8));
+			Assert.Equal(1000, Collect(7));
+			Assert.Equal(3, player.shieldPower);
+			player.shieldPower = 2;
+			Assert.Equal(0, Collect(7));
+			Assert.Equal(3, player.shieldPower);
+			Assert.Equal(5000, Collect(10));
+
+			Assert.Equal(0, Collect(6));
+			Assert.Single(h.Objects(NON_INTERACITVE, "main_pod.g2d"));
+			Assert.Equal(1000, Collect(6));
+
+			GameObject enemy = h.Place("walker.g2d", "null", player.mainGubbe.position.x + 150, 160);
+			GameObject bullet = h.Place("enemy_bullet.g2d", "null", player.mainGubbe.position.x + 100, 100);
+			Assert.Equal(0, Collect(9));
+			Assert.True(enemy.dead);
+			Assert.False(bullet.active && !bullet.dead);
+			Assert.Single(h.Objects(NON_INTERACITVE, "smart_bomb.g2d"));
+		}
+
+		[Fact]
+		public void SecondaryWeaponsSwapForTheGrenadeWithTheirReloadsAndFirePowerSetsTheShots()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			string[] names = { "grenade_1.g2d", "plasma.g2d", "main_homing.g2d", "main_rocket.g2d" };
+			int[] reloads = { 20, 10, 60, 10 };
+			for (int weapon = Player.GRENADE; weapon <= Player.ROCKET; weapon++)
+			{
+				player.currentSecondaryWeapon = weapon;
+				player.lastFiredSecondaryWeaponCounter = 0;
+				h.Press(0, FIRE_1, 1);
+				Assert.Single(h.Objects(MAIN_BULLET, names[weapon]));
+				Assert.Equal(reloads[weapon], player.lastFiredSecondaryWeaponCounter);
+				h.Frames(40);
+			}
+			// homing turns toward the closest enemy
+			GameObject enemy = h.Place("flyer.g2d", "null", player.mainGubbe.position.x + 100, 40);
+			player.currentSecondaryWeapon = Player.HOMING;
+			player.lastFiredSecondaryWeaponCounter = 0;
+			h.Press(0, FIRE_1, 10);
+			GameObject homing = h.Objects(MAIN_BULLET, "main_homing.g2d")[0];
+			Assert.InRange(homing.movement.angle, 100, 175);
+
+			player.currentSecondaryWeapon = Player.NONE;
+			int[] energy = { 50, 100, 150, 150 }, animation = { 0, 2, 3, 3 }, speed = { 8, 8, 8, 10 };
+			for (int power = 0; power <= 3; power++)
+			{
+				h.Frames(40);
+				h.engine.gameObjectManager.getRunningObjects(MAIN_BULLET).clear();
+				player.firePower = power;
+				h.Press(0, FIRE_1, 1);
+				GameObject shot = Assert.Single(h.Objects(MAIN_BULLET, "main_fire_1.g2d"));
+				Assert.Equal(energy[power], shot.energy);
+				Assert.Equal(animation[power], shot.animationRunnerVariables.animation);
+				Assert.Equal(speed[power], shot.movement.speed);
+			}
+		}
+
+		[Fact]
+		public void APodTrailsTheHeroAndFiresWithIt()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			h.Place("pickups.g2d", "null", player.mainGubbe.position.x, 160).animationRunnerVariables.setAnimation(6);
+			h.Frames(2);
+			GameObject pod = Assert.Single(h.Objects(NON_INTERACITVE, "main_pod.g2d"));
+			float x = pod.position.x;
+			h.Set(0, RIGHT, true);
+			h.Frames(200);
+			h.Set(0, RIGHT, false);
+			Assert.True(pod.position.x > x + 100);
+			Assert.InRange(pod.position.y - player.mainGubbe.position.y, -39, -37);
+			h.Press(0, FIRE_1, 2);
+			Assert.Equal(1, pod.animationRunnerVariables.animation);
+			Assert.Contains(h.Objects(MAIN_BULLET, "main_fire_1.g2d"), shot => System.Math.Abs(shot.position.y - pod.position.y) < 2);
+		}
+
+		[Fact]
+		public void AHitCostsAShieldThenTheHeroFlashesAndOnlyBulletsHurtIt()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			h.Frames(30);
+			player.undeadFlashingCounter = 0;
+			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 4, 160);
+			h.Frames(2);
+			Assert.Equal(2, player.shieldPower);
+			Assert.Single(h.Objects(NON_INTERACITVE, "main_sphere.g2d"));
+			for (int i = 0; i < 400 && !GameHarness.Playing(player); i++)
+				h.Frames(1);
+			Assert.True(player.undeadFlashingCounter > Player.DEAD_FLASH_COUNTER - 10);
+			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 4, 160);
+			h.Frames(2);
+			Assert.Equal(2, player.shieldPower);
+			h.engine.gameObjectManager.getRunningObjects(ENEMY).clear();
+			h.Place("enemy_bullet.g2d", "null", player.mainGubbe.position.x, 150);
+			h.Frames(2);
+			Assert.Equal(1, player.shieldPower);
+		}
+
+		[Fact]
+		public void TheShooterScoresTheKillAndBigScoresRiseAsText()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			GameObject big = h.Place("big.g2d", "null", player.mainGubbe.position.x + 60, 160);
+			big.energy = 1;
+			h.Press(0, FIRE_1, 20);
+			Assert.True(big.dead);
+			Assert.Equal(5000, player.score);
+			object[] texts = (object[])GameHarness.Field(h.oscar.eventTextHandler, "eventTextData");
+			Assert.Contains(texts, text => ((EventText)text).active && ((EventText)text).integer);
+		}
+
+		[Fact]
+		public void WithNoShieldLeftTheGameEndsAndTheScoreEntersTheHiscoreList()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			h.Frames(30);
+			player.score = 60000;
+			player.shieldPower = 1;
+			player.undeadFlashingCounter = 0;
+			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 4, 160);
+			h.Frames(2);
+			Assert.Equal(0, player.shieldPower);
+			Assert.Empty(h.Objects(NON_INTERACITVE, "main_sphere.g2d"));
+			h.Frames(Player.DEAD_COUNTER);
+			Assert.Equal("game_over", h.Window());
+			h.Frames(120 + 60 + 60 + 25);
+			Assert.False(h.oscar.gameIsOn);
+			Assert.Equal("hiscore_list", h.Window());
+			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			Assert.Equal(60000, list.getScore(2));
+			Assert.Equal(1, list.getSelectedProperty(2));
+			Assert.Equal(0, list.getSelectedProperty(0));
+		}
+
+		[Fact]
+		public void StartPausesAndBackShowsTheControls()
+		{
+			using GameHarness h = new GameHarness();
+			Player player = h.StartGame();
+			h.StripScene();
+			h.Press(0, START, 25);
+			Assert.Equal("pause_menu", h.Window());
+			float x = player.mainGubbe.position.x;
+			h.Set(0, RIGHT, true);
+			h.Frames(10);
+			h.Set(0, RIGHT, false);
+			Assert.Equal(x, player.mainGubbe.position.x);
+			h.Press(0, FIRE_1, 25);
+			Assert.Null(h.Window());
+			h.Press(0, BACK, 25);
+			Assert.Equal("controller", h.Window());
+			h.Press(0, FIRE_1, 25);
+			Assert.Null(h.Window());
+			h.Press(0, START, 25);
+			h.Press(0, DOWN);
+			h.Press(0, FIRE_1, 90);
+			Assert.False(h.oscar.gameIsOn);
+			Assert.Equal("title_screen", h.Window());
 		}
 	}
 }

@@ -284,8 +284,9 @@ static partial class Program
 		{
 			string suffix = n == 1 ? "" : "_2";
 			string image = "hero" + suffix + ".png";
-			Emit[] fire = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, -18, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -24, 150, 4, 8) };
-			Emit[] fireDown = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, -8, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -12, 150, 4, 8) };
+			// emitter offsets are from the joint
+			Emit[] fire = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, -3, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -9, 150, 4, 8) };
+			Emit[] fireDown = { new Emit("main_fire_" + n, REPEATING_IMMEDIATE, 10, 0, 180, 8, 8), new Emit("grenade_" + n, REPEATING_IMMEDIATE, 6, -4, 150, 4, 8) };
 			Joint stand = new Joint("body", image, 0, -15);
 			Joint crouch = new Joint("body", image, 0, -8, 1, 0.6f);
 			Anim firing(Joint pose) => new Anim(LOOP, (0, pose), (24, pose));
