@@ -18,6 +18,7 @@ static partial class Program
 		Windows();
 		Hero();
 		Enemies();
+		Stages();
 		Scenes();
 	}
 
@@ -139,6 +140,10 @@ static partial class Program
 		Image("images/shooter", 16, 24, 0xa02020ff);
 		Image("images/big", 40, 40, 0x802020ff);
 		Image("images/enemy_bullet", 6, 6, 0xff4000ff);
+		Image("images/boss", 48, 48, 0x600000ff);
+		Image("images/boss_core", 16, 16, 0xff0000ff);
+		Image("images/hostage", 12, 24, 0xffc080ff);
+		Image("images/raft", 64, 8, 0x705030ff);
 		foreach (var (kind, colour) in Pickups)
 			Image("images/pickup_" + kind, 10, 10, colour);
 		// Tile 1 of a set is never drawn; 2 is ground, 3 a platform, 4 deadly water.
@@ -269,10 +274,10 @@ static partial class Program
 	/// </summary>
 	static void G2d(string name, string p2d, int type, int animations, float[] box, int energy = 1, int score = 0,
 		bool gravity = false, int jump = 0, int fall = 0, int idle = 0, int dead = 0, bool elevator = false,
-		bool autoClip = true, bool collide = true, string script = "null", string deadScript = "null", int impact = 0)
+		bool autoClip = true, bool collide = true, string script = "null", string deadScript = "null", int impact = 0, int collidesWith = 0)
 	{
 		Be b = new Be().S(name).S(p2d).I(type + 1, gravity ? 1 : 0, jump, fall, idle, dead, elevator ? 1 : 0,
-			autoClip ? 1 : 0, 1, energy, score, collide ? 3 : 0, 0).F(box).S(script).S(deadScript).I(impact, animations);
+			autoClip ? 1 : 0, 1, energy, score, collide ? 3 : 0, collidesWith).F(box).S(script).S(deadScript).I(impact, animations);
 		for (int i = 0; i < animations; i++)
 			b.I(1).F(box);
 		b.Save("gameobjects/" + name);
@@ -303,7 +308,7 @@ static partial class Program
 				Still(image, -12),
 				Fade(image, -15));
 			G2d("main_char" + suffix + ".g2d", "main_char" + suffix + ".p2d", MAIN, 10, new float[] { 0, -15, 10, 26 },
-				energy: 1, gravity: true, jump: 1, fall: 2, idle: 4, dead: 9, autoClip: false);
+				energy: 10, gravity: true, jump: 1, fall: 2, idle: 4, dead: 9, autoClip: false);
 
 			// main gun: fireCreated picks animation 0, 2 or 3 by fire power; 4 is the hit
 			P2d("main_fire" + suffix + ".p2d", Still("shot.png"), Still("shot.png"), new Anim(LOOP, (0, new Joint("body", "shot.png", 0, 0, 1, 1.5f))),
@@ -371,6 +376,36 @@ static partial class Program
 			new[] { new Emit("enemy_bullet", ONCE, -20, -20, 10, 2, 40), new Emit("enemy_bullet", ONCE, -20, -20, 350, 2, 80) });
 	}
 
+	static void Stages()
+	{
+		// bosses: each fires at the hero; boss1c's body sends out its core, boss1c_energy, which
+		// is what must be killed
+		Emit[] fire = { new Emit("enemy_bullet", ONCE, -24, -30, 0, 2, 20), new Emit("enemy_bullet", ONCE, -24, -10, 20, 2, 40) };
+		Joint boss = new Joint("body", "boss.png", 0, -24);
+		foreach (string name in new[] { "submarine", "rail_boss", "boss1b" })
+		{
+			P2d(name + ".p2d", new Anim(LOOP, (0, boss with { emitters = fire }), (60, boss)), Fade("boss.png", -24));
+			G2d(name + ".g2d", name + ".p2d", ENEMY, 2, new float[] { 0, -24, 44, 44 }, energy: 1500, score: 10000, dead: 1, autoClip: false);
+		}
+		P2d("boss1c.p2d", new Anim(ONCE_STAND, (0, boss with { emitters = new[] { new Emit("boss1c_energy", ONCE, -24, -24, 0, 0, 0) } }), (60, boss)));
+		G2d("boss1c.g2d", "boss1c.p2d", ENEMY, 1, new float[] { 0, -24, 44, 44 }, autoClip: false, collide: false);
+		Joint core = new Joint("body", "boss_core.png", 0, 0);
+		P2d("boss1c_energy.p2d", new Anim(LOOP, (0, core with { emitters = fire }), (60, core)), Fade("boss_core.png"));
+		G2d("boss1c_energy.g2d", "boss1c_energy.p2d", ENEMY, 2, new float[] { 0, 0, 16, 16 }, energy: 1500, score: 10000, dead: 1, autoClip: false);
+
+		P2d("star.p2d", Still("star_a0.png"), Fade("star_a0.png"));
+		G2d("star.g2d", "star.p2d", PICKUP, 2, new float[] { 0, 0, 12, 12 }, score: 500, dead: 1, autoClip: false);
+		P2d("star_gold.p2d", Still("star_gold_a0.png"), Fade("star_gold_a0.png"));
+		G2d("star_gold.g2d", "star_gold.p2d", PICKUP, 2, new float[] { 0, 0, 12, 12 }, score: 1000, dead: 1, autoClip: false);
+		// a touched hostage shows its dialog and, rescued, fades away
+		P2d("hostage.p2d", Still("hostage.png", -12), Fade("hostage.png", -12));
+		G2d("hostage.g2d", "hostage.p2d", PICKUP, 2, new float[] { 0, -12, 12, 24 }, dead: 1, gravity: true, autoClip: false);
+		// the raft's top is 5 pixels above the ground, so a hero on the ground stands on it; it
+		// takes no shots
+		P2d("raft.p2d", Still("raft.png", -9));
+		G2d("raft.g2d", "raft.p2d", ENEMY, 1, new float[] { 0, -9, 64, 8 }, energy: 1000, elevator: true, autoClip: false, collidesWith: 2);
+	}
+
 	// ---- maps and scenes --------------------------------------------------------------------
 
 	/// <summary>
@@ -427,16 +462,44 @@ static partial class Program
 			"22222222222222222222002222222222222222222222222002222222222222222222222222222222",
 		};
 		Map("tst1a.map", stage);
-		Scene("tst1a.s2d", "tst1a.map",
-			new Place("walker.g2d", 420, 160, "walker.txt", 0),
-			new Place("walker.g2d", 560, 160, "walker.txt", 1),
-			new Place("flyer.g2d", 760, 60, "flyer.txt", 2),
-			new Place("shooter.g2d", 900, 160, "null", 3),
-			new Place("walker.g2d", 1100, 160, "walker.txt", 4),
-			new Place("flyer.g2d", 1300, 50, "flyer.txt", 5),
-			new Place("big.g2d", 1600, 160, "null", 6),
-			new Place("walker.g2d", 1850, 160, "walker.txt", 1),
-			new Place("shooter.g2d", 2100, 160, "null", 2));
+		Map("bonus.map",
+			"00000000000000000000",
+			"00000000000000000000",
+			"00000000000000000000",
+			"00000333300000000000",
+			"00000000000000000000",
+			"22222222222222222222");
+		Map("ending.map",
+			"000000000000000000000000",
+			"000000000000000000000000",
+			"000000000000000000000000",
+			"000000000000000000000000",
+			"000000000000000000000000",
+			"222222222222222222222222");
+		string[] enemies = { "walker.g2d", "walker.g2d", "flyer.g2d", "shooter.g2d", "walker.g2d", "flyer.g2d", "big.g2d", "walker.g2d", "shooter.g2d" };
+		float[] at = { 420, 560, 760, 900, 1100, 1300, 1600, 1850, 2100 };
+		string[] bosses = { "submarine.g2d", "rail_boss.g2d", "boss1b.g2d", "boss1c.g2d" };
+		string[] names = { "tst1a.s2d", "tst1b.s2d", "tst.s2d", "tst1c.s2d" };
+		for (int n = 0; n < 4; n++)
+		{
+			List<Place> places = new List<Place>();
+			for (int i = 0; i < enemies.Length; i++)
+				places.Add(new Place(enemies[i], at[i], enemies[i] == "flyer.g2d" ? 60 : 160,
+					enemies[i] == "walker.g2d" ? "walker.txt" : enemies[i] == "flyer.g2d" ? "flyer.txt" : "null", (i + n) % 7));
+			// three stars, gold ones in stage 1D, and two hostages a stage
+			string star = n == 3 ? "star_gold.g2d" : "star.g2d";
+			places.Add(new Place(star, 400, 140));
+			places.Add(new Place(star, 1060, 80));
+			places.Add(new Place(star, 1880, 80));
+			places.Add(new Place("hostage.g2d", 700, 160, "null", 2 * n));
+			places.Add(new Place("hostage.g2d", 1500, 160, "null", 2 * n + 1));
+			places.Add(new Place(bosses[n], 80 * 32 - 100, 150));
+			Scene(names[n], "tst1a.map", places.ToArray());
+		}
+		foreach (string bonus in new[] { "bonus_stage.s2d", "bonus_stage_b.s2d", "bonus_stage_c.s2d" })
+			Scene(bonus, "bonus.map", new Place("star.g2d", 380, 140), new Place("star_gold.g2d", 520, 140));
+		Scene("ending_good.s2d", "ending.map", new Place("raft.g2d", 400, 160));
+		Scene("ending_bad.s2d", "ending.map", new Place("hostage.g2d", 400, 160, "null", 8));
 	}
 
 	// ---- windows ----------------------------------------------------------------------------

@@ -41,8 +41,8 @@ namespace com.alrania.engine.gameobject.animation
                 animationType = ONCE_REMOVE;
             if("PING_PONG".Equals(type))
                 animationType = PING_PONG;
-            this.speed = StaticHolder.Resources.parseIntFromString(properties[0][1]);
-            int numFrames = StaticHolder.Resources.parseIntFromString(properties[0][2]);
+            this.speed = StaticHolder.Resources.parseIntFromString(properties[1][0]);
+            int numFrames = StaticHolder.Resources.parseIntFromString(properties[2][0]);
             this.images = new Image2D[numFrames];
             String animationFilename = StaticHolder.Resources.getAnimationFilename(filename);
             for(int i=0; i<numFrames; i++) {
