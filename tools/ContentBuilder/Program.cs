@@ -402,8 +402,8 @@ static partial class Program
 		G2d("hostage.g2d", "hostage.p2d", PICKUP, 2, new float[] { 0, -12, 12, 24 }, dead: 1, gravity: true, autoClip: false);
 		// the raft's top is 5 pixels above the ground, so a hero on the ground stands on it; it
 		// takes no shots
-		P2d("raft.p2d", Still("raft.png", -9));
-		G2d("raft.g2d", "raft.p2d", ENEMY, 1, new float[] { 0, -9, 64, 8 }, energy: 1000, elevator: true, autoClip: false, collidesWith: 2);
+		P2d("raft.p2d", Still("raft.png", -1));
+		G2d("raft.g2d", "raft.p2d", ENEMY, 1, new float[] { 0, -1, 64, 8 }, energy: 1000, elevator: true, autoClip: false, collidesWith: 2);
 	}
 
 	// ---- maps and scenes --------------------------------------------------------------------

@@ -1,0 +1,221 @@
+using System;
+using com.alrania.engine;
+using com.alrania.engine.games;
+using com.alrania.engine.gameobject;
+using com.alrania.engine.util;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Media;
+using Xunit;
+using static com.alrania.engine.windowsystem.WindowInputHelper;
+using static com.alrania.engine.gameobject.GameObjectManager;
+
+namespace GameEngine2D.Tests
+{
+	[Collection("Game")]
+	public class StageFlowTests : IDisposable
+	{
+		GameHarness h = new GameHarness();
+
+		public void Dispose()
+		{
+			Guide.paidForTest = false;
+		}
+
+		string Scene()
+		{
+			return ((string[])GameHarness.Field(h.engine, "sceneNames"))[(int)GameHarness.Field(h.engine, "currentScene")];
+		}
+
+		/// <summary>
+		/// Fades to the next stage as Oscar does after a stage's end.
+		/// </summary>
+		void NextStage(int fromStage, int stars, int goldStars = 0)
+		{
+			h.oscar.stage = fromStage;
+			h.oscar.numberOfStars = stars;
+			h.oscar.numberOfGoldStars = goldStars;
+			typeof(Oscar).GetField("action", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(h.oscar, 1);
+			h.oscar.transitionInDone(null, h.engine);
+		}
+
+		void Collect(Player player, string g2d, int extraInteger = 0)
+		{
+			h.Place(g2d, "null", player.mainGubbe.position.x, 150, extraInteger);
+			h.Frames(2);
+		}
+
+		[Fact]
+		public void ABossScrollsToTheEndAndItsDeathClearsTheStageAndTheNextStageFollows()
+		{
+			Guide.paidForTest = true;
+			Player player = h.StartGame();
+			h.StripScene();
+			GameObject boss = h.Place("submarine.g2d", "null", player.mainGubbe.position.x + 250, 150);
+			Assert.Equal("hr_boss", MediaPlayer.Queue.ActiveSong.Name);
+			Assert.Same(boss, GameHarness.Field(h.oscar, "bossMeter"));
+			h.Frames(10);
+			Assert.Equal(10, h.oscar.backgroundPosition.x);
+			boss.energy = 0;
+			h.Frames(2);
+			Assert.True(player.undeadFlashingCounter > 9000);
+			h.Frames(180);
+			Assert.Equal("stage_complete_0_stars", h.Window());
+			Assert.Equal("gain", MediaPlayer.Queue.ActiveSong.Name);
+			h.Frames(360 + 60 + 60 + 20);
+			Assert.Equal(Oscar.STAGE_ONE_B, h.oscar.stage);
+			Assert.Equal("tst1b.s2d", Scene());
+			Assert.Equal("stage_get_ready_1b", h.Window());
+			Assert.Equal("hr_stage", MediaPlayer.Queue.ActiveSong.Name);
+		}
+
+		[Fact]
+		public void ThreeStarsLeadToTheBonusStageWhoseGoldStarEndsIt()
+		{
+			Guide.paidForTest = true;
+			Player player = h.StartGame();
+			h.StripScene();
+			for (int i = 0; i < 3; i++)
+				Collect(player, "star.g2d");
+			Assert.Equal(3, h.oscar.numberOfStars);
+			Assert.Equal(1500, player.score);
+			h.Place("boss1b.g2d", "null", player.mainGubbe.position.x + 250, 150).energy = 0;
+			h.Frames(2 + 180);
+			Assert.Equal("stage_complete_3_stars", h.Window());
+			h.Frames(360 + 60);
+			Assert.Equal(Oscar.BONUS_STAGE_A, h.oscar.stage);
+			Assert.Equal("bonus_stage.s2d", Scene());
+			h.Frames(60 + 20);
+			Assert.Equal("stage_get_ready_bonus", h.Window());
+			for (int i = 0; i < 1000 && !GameHarness.Playing(player); i++)
+				h.Frames(1);
+			h.StripScene();
+			Collect(player, "star_gold.g2d");
+			Assert.Equal(1, h.oscar.numberOfGoldStars);
+			h.Frames(60 + 360 + 60);
+			Assert.Equal(Oscar.STAGE_ONE_B, h.oscar.stage);
+		}
+
+		[Fact]
+		public void TheStageOrderWithAndWithoutThreeStars()
+		{
+			h.StartGame();
+			int[,] order =
+			{
+				{ Oscar.STAGE_ONE_A, 3, Oscar.BONUS_STAGE_A }, { Oscar.STAGE_ONE_A, 2, Oscar.STAGE_ONE_B },
+				{ Oscar.BONUS_STAGE_A, 0, Oscar.STAGE_ONE_B }, { Oscar.STAGE_ONE_B, 3, Oscar.BONUS_STAGE_B },
+				{ Oscar.STAGE_ONE_B, 0, Oscar.STAGE_ONE_C }, { Oscar.BONUS_STAGE_B, 0, Oscar.STAGE_ONE_C },
+				{ Oscar.STAGE_ONE_C, 3, Oscar.BONUS_STAGE_C }, { Oscar.STAGE_ONE_C, 1, Oscar.STAGE_ONE_D },
+				{ Oscar.BONUS_STAGE_C, 0, Oscar.STAGE_ONE_D }, { Oscar.STAGE_ONE_D, 3, Oscar.ENDING },
+			};
+			for (int i = 0; i < order.GetLength(0); i++)
+			{
+				NextStage(order[i, 0], order[i, 1]);
+				Assert.Equal(order[i, 2], h.oscar.stage);
+			}
+		}
+
+		[Fact]
+		public void SixGoldStarsChooseTheGoodEndingWhereTheRaftSailsAndFewerTheBad()
+		{
+			Player player = h.StartGame();
+			player.score = 70000;
+			NextStage(Oscar.STAGE_ONE_D, 0, 5);
+			Assert.Equal("ending_bad.s2d", Scene());
+			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			Assert.Equal(70000, list.getScore(2));
+
+			NextStage(Oscar.STAGE_ONE_D, 0, 6);
+			Assert.Equal("ending_good.s2d", Scene());
+			for (int i = 0; i < 1000 && !GameHarness.Playing(player); i++)
+				h.Frames(1);
+			h.StripScene();
+			GameObject raft = h.Place("raft.g2d", "null", player.mainGubbe.position.x + 30, 160);
+			h.Frames(199);
+			Assert.Null(h.Window());
+			Assert.Equal(1, raft.movement.speed, 3);
+			// the hero stands on the raft and sails with it
+			Assert.True(player.mainGubbe.position.x > 250);
+			h.Frames(25);
+			Assert.Equal("good_ending", h.Window());
+			h.Press(0, FIRE_1, 60 + 60 + 25);
+			Assert.Equal("hiscore_list", h.Window());
+		}
+
+		[Fact]
+		public void NormalStageClearShowsTheWindowForTheStarsAndInStageOneDTheGoldStars()
+		{
+			h.StartGame();
+			string[] windows = { "stage_complete_0_stars", "stage_complete_1_stars", "stage_complete_2_stars", "stage_complete_3_stars" };
+			for (int stars = 0; stars <= 3; stars++)
+			{
+				h.oscar.numberOfStars = stars;
+				new NormalStageClear().action(h.oscar, h.engine);
+				h.Frames(25);
+				Assert.Equal(windows[stars], h.Window());
+				Assert.Equal(360 - 25, h.oscar.stageTransitionCounter);
+			}
+			h.oscar.stage = Oscar.STAGE_ONE_D;
+			h.oscar.numberOfGoldStars = 6;
+			new NormalStageClear().action(h.oscar, h.engine);
+			h.Frames(25);
+			Assert.Equal("stage_complete_all_gold_stars", h.Window());
+			h.oscar.numberOfGoldStars = 5;
+			new NormalStageClear().action(h.oscar, h.engine);
+			h.Frames(25);
+			Assert.Equal("stage_complete_not_all_gold_stars", h.Window());
+		}
+
+		[Fact]
+		public void AHostageShowsItsDialogAndTheBadEndingOneTheBadEnding()
+		{
+			Player player = h.StartGame();
+			h.StripScene();
+			Collect(player, "hostage.g2d", 3);
+			Assert.Equal("dialog_4", h.Window());
+			h.Frames(25);
+			h.Press(0, FIRE_1, 50);
+			Assert.Null(h.Window());
+			Assert.Empty(h.Objects(PICKUP, "hostage.g2d"));
+			Assert.True(GameHarness.Playing(player));
+			Collect(player, "hostage.g2d", Oscar.BAD_ENDING);
+			Assert.Equal(Oscar.WINDOW_BAD_ENDING, h.Window());
+		}
+
+		[Fact]
+		public void InTheTrialTheBossScrollEndsTheGameWithTheTrialWindow()
+		{
+			Player player = h.StartGame();
+			h.StripScene();
+			player.score = 80000;
+			h.oscar.backgroundPosition.x = h.oscar.mapWidth - h.oscar.screenWidth - 20;
+			h.Place("rail_boss.g2d", "null", h.oscar.backgroundPosition.x + 300, 150);
+			h.Frames(12 + 25);
+			Assert.Equal("trial_game", h.Window());
+			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			Assert.Equal(80000, list.getScore(2));
+			h.Press(0, FIRE_1, 25);
+			Assert.Equal("failed_to_buy", h.Window());
+		}
+
+		[Fact]
+		public void TheSceneViewerShowsAScenesObjectsAsTheyComeIntoRange()
+		{
+			OscarSceneTest viewer = new OscarSceneTest("tst1a.s2d");
+			Engine engine = new Engine(h.game.adapterCollection, viewer);
+			engine.update();
+			Assert.Equal(0, CountActive(engine));
+			viewer.getBackgroundPosition().x = 50;
+			engine.update();
+			Assert.Equal(1, CountActive(engine));
+		}
+
+		static int CountActive(Engine engine)
+		{
+			int count = 0;
+			for (int i = 0; i < RunningGameObjectCollection.MAX_NUMBER_OF_RUNNING_OBJECTS; i++)
+				if (engine.gameObjectManager.getRunningObjects(ENEMY).get(i).active)
+					count++;
+			return count;
+		}
+	}
+}
