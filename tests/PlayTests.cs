@@ -71,8 +71,8 @@ namespace GameEngine2D.Tests
 			Assert.Equal(160, hero.position.y);
 
 			// the camera stops 8 pixels short of the map's end
-			hero.position.x = h.oscar.mapWidth - 200;
-			h.oscar.backgroundPosition.x = h.oscar.mapWidth - 400;
+			hero.position.x = h.oscar.mapWidth - 20;
+			h.oscar.backgroundPosition.x = h.oscar.mapWidth - 370;
 			h.Set(0, RIGHT, true);
 			h.Frames(300);
 			Assert.Equal(h.oscar.mapWidth - h.oscar.screenWidth - 8, h.oscar.backgroundPosition.x);
@@ -112,9 +112,9 @@ namespace GameEngine2D.Tests
 			using GameHarness h = new GameHarness();
 			Player player = h.StartGame();
 			h.StripScene();
-			player.mainGubbe.position.x = 20 * 32 + 16;
+			h.oscar.backgroundPosition.x = h.oscar.mapWidth - 360;
+			player.mainGubbe.position.x = 77 * 32 + 16;
 			player.mainGubbe.position.y = 150;
-			h.oscar.backgroundPosition.x = 500;
 			h.Frames(40);
 			Assert.Equal(2, player.shieldPower);
 			Assert.False(GameHarness.Playing(player));

@@ -371,15 +371,16 @@ static partial class Program
 		enemy("walker", 20, new float[] { 0, -10, 18, 18 }, 100, 100, true, "walker.txt");
 		enemy("flyer", 12, new float[] { 0, -6, 18, 10 }, 50, 200, false, "flyer.txt");
 		enemy("shooter", 24, new float[] { 0, -12, 14, 22 }, 150, 300, true, "null",
-			new[] { new Emit("enemy_bullet", ONCE, -8, -16, 0, 2, 60) });
+			new[] { new Emit("enemy_bullet", ONCE, -8, -22, 0, 2, 60) });
 		enemy("big", 40, new float[] { 0, -20, 36, 36 }, 600, 5000, true, "null",
-			new[] { new Emit("enemy_bullet", ONCE, -20, -20, 10, 2, 40), new Emit("enemy_bullet", ONCE, -20, -20, 350, 2, 80) });
+			new[] { new Emit("enemy_bullet", ONCE, -20, -20, 10, 2, 40), new Emit("enemy_bullet", ONCE, -20, -20, 20, 2, 80) });
 	}
 
 	static void Stages()
 	{
 		// bosses: each fires at the hero; boss1c's body sends out its core, boss1c_energy, which
 		// is what must be killed
+		// their shots pass over a hero on the ground and hit a jumping one
 		Emit[] fire = { new Emit("enemy_bullet", ONCE, -24, -30, 0, 2, 20), new Emit("enemy_bullet", ONCE, -24, -10, 20, 2, 40) };
 		Joint boss = new Joint("body", "boss.png", 0, -24);
 		foreach (string name in new[] { "submarine", "rail_boss", "boss1b" })
@@ -459,7 +460,7 @@ static partial class Program
 			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
 			"00000000003333000000000000000000333330000000000000000000333300000000000000000000",
 			"00000000000000000000000000000000000000000000000000000000000000000000000000000000",
-			"22222222222222222222002222222222222222222222222002222222222222222222222222222222",
+			"22222222222222222222222222222222222222222222222222222222222222222222222222222002",
 		};
 		Map("tst1a.map", stage);
 		Map("bonus.map",
