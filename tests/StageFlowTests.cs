@@ -217,5 +217,45 @@ namespace GameEngine2D.Tests
 					count++;
 			return count;
 		}
+
+		/// <summary>
+		/// Records the glyphs a font draws on the row of the boss bar.
+		/// </summary>
+		class GlyphRecorder : com.alrania.engine.adapters.Image2D
+		{
+			public System.Collections.Generic.List<int> bar = new System.Collections.Generic.List<int>();
+			public void draw(float x, float y, float z, int sourceX, int sourceY, int sourceWidth, int sourceHeight, float r, float g, float b, float a)
+			{
+				if (y == 22)
+					bar.Add(sourceX / sourceWidth + 33);
+			}
+			public void draw(float x, float y, float pivotX, float pivotY, float rotation, int mirrorX, int mirrorY, float alpha, float scaleX, float scaleY, float z, float r, float g, float b, bool blink) { }
+			public void draw(float x, float y, float z, int w, int h, int sourceX, int sourceY, int sourceWidth, int sourceHeight, float r, float g, float b, float a) { }
+			public void update() { }
+			public int getWidth() { return 58 * 8; }
+			public int getHeight() { return 8; }
+		}
+
+		[Fact]
+		public void TheBossBarShowsTheBossEnergyInTenthsAndNeverLessThanOne()
+		{
+			Guide.paidForTest = true;
+			Player player = h.StartGame();
+			h.StripScene();
+			GameObject boss = h.Place("rail_boss.g2d", "null", player.mainGubbe.position.x + 250, 150);
+			GlyphRecorder recorder = new GlyphRecorder();
+			typeof(com.alrania.engine.font.Font).GetField("fontImage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.SetValue(h.engine.getFontCollection().getFont(Constants.FONT_SPECIAL), recorder);
+			foreach (var (energy, filled) in new[] { (1500, 10), (750, 6), (149, 1), (1, 1) })
+			{
+				boss.energy = energy;
+				recorder.bar.Clear();
+				h.Frames(1);
+				Assert.Equal(75, recorder.bar[0]);
+				Assert.Equal(80, recorder.bar[recorder.bar.Count - 1]);
+				Assert.Equal(filled, recorder.bar.FindAll(glyph => glyph == 76).Count);
+				Assert.Equal(10 - filled, recorder.bar.FindAll(glyph => glyph == 78).Count);
+			}
+		}
 	}
 }
