@@ -98,7 +98,8 @@ static partial class Program
 	}
 
 	/// <summary>
-	/// A song that plays a half second of silence, an Ogg Vorbis file of its own name beside it.
+	/// A song that plays ten minutes of silence, an Ogg Vorbis file of its own name beside it. It is
+	/// that long because MonoGame 3.8.3 can deadlock when a song ends just as another is played.
 	/// </summary>
 	static void Song(string name)
 	{
@@ -106,10 +107,10 @@ static partial class Program
 		{
 			w.Write(Path.GetFileName(name) + ".ogg");
 			w.Write7BitEncodedInt(2);
-			w.Write(500);
+			w.Write(600000);
 		});
 		if (!File.Exists(root + name + ".ogg"))
-			System.Diagnostics.Process.Start("sox", "-n -r 22050 -c 1 " + root + name + ".ogg trim 0 0.5").WaitForExit();
+			System.Diagnostics.Process.Start("sox", "-n -r 8000 -c 1 -C -1 " + root + name + ".ogg trim 0 600").WaitForExit();
 	}
 
 	static void Art()
