@@ -6,6 +6,7 @@ using com.alrania.engine;
 using com.alrania.engine.games;
 using com.alrania.engine.gameobject;
 using com.alrania.engine.scene;
+using com.alrania.engine.util;
 using com.alrania.engine.windowsystem;
 using GameEngine2D.AdapterImpls;
 using Microsoft.Xna.Framework;
@@ -140,9 +141,22 @@ namespace GameEngine2D.Tests
 		{
 			Press(0, WindowInputHelper.START, 25);
 			Press(0, WindowInputHelper.FIRE_1, 60);
-			for (int i = 0; i < 1000 && !Playing(Player(0)); i++)
+			return UntilPlaying(Player(0));
+		}
+
+		/// <summary>
+		/// Runs frames until the sphere has brought the player's hero (at most 1000).
+		/// </summary>
+		public Player UntilPlaying(Player player)
+		{
+			for (int i = 0; i < 1000 && !Playing(player); i++)
 				Frames(1);
-			return Player(0);
+			return player;
+		}
+
+		public HiscoreList Hiscores()
+		{
+			return (HiscoreList)Field(oscar, "hiscoreList");
 		}
 
 		public static bool Playing(Player player)

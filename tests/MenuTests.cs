@@ -19,11 +19,6 @@ namespace GameEngine2D.Tests
 			return list;
 		}
 
-		static HiscoreList Hiscores(GameHarness h)
-		{
-			return (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
-		}
-
 		[Fact]
 		public void StartsOnThePressStartScreenWithTitleMusicAndDefaultHiscores()
 		{
@@ -33,8 +28,8 @@ namespace GameEngine2D.Tests
 			Assert.Null(h.Window());
 			Assert.Equal(0, h.oscar.backgroundPosition.x);
 			Assert.Equal("hr_titel", MediaPlayer.Queue.ActiveSong.Name);
-			Assert.Equal(200000, Hiscores(h).getScore(0));
-			Assert.Equal("drift", Hiscores(h).getTag(4));
+			Assert.Equal(200000, h.Hiscores().getScore(0));
+			Assert.Equal("drift", h.Hiscores().getTag(4));
 		}
 
 		[Fact]
@@ -44,8 +39,8 @@ namespace GameEngine2D.Tests
 			two.add(999999, "short", 1);
 			new ResourcesImpl(null).saveHiscores(two.getList(), "hr_hiscores");
 			using GameHarness h = new GameHarness();
-			Assert.Equal(200000, Hiscores(h).getScore(0));
-			Assert.Equal(1000, Hiscores(h).getScore(4));
+			Assert.Equal(200000, h.Hiscores().getScore(0));
+			Assert.Equal(1000, h.Hiscores().getScore(4));
 		}
 
 		[Fact]

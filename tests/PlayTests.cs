@@ -318,7 +318,7 @@ namespace GameEngine2D.Tests
 			h.Frames(120 + 60 + 60 + 25);
 			Assert.False(h.oscar.gameIsOn);
 			Assert.Equal("hiscore_list", h.Window());
-			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			HiscoreList list = h.Hiscores();
 			Assert.Equal(60000, list.getScore(2));
 			Assert.Equal(1, list.getSelectedProperty(2));
 			Assert.Equal(0, list.getSelectedProperty(0));

@@ -86,8 +86,7 @@ namespace GameEngine2D.Tests
 			Assert.Equal("bonus_stage.s2d", Scene());
 			h.Frames(60 + 20);
 			Assert.Equal("stage_get_ready_bonus", h.Window());
-			for (int i = 0; i < 1000 && !GameHarness.Playing(player); i++)
-				h.Frames(1);
+			h.UntilPlaying(player);
 			h.StripScene();
 			Collect(player, "star_gold.g2d");
 			Assert.Equal(1, h.oscar.numberOfGoldStars);
@@ -121,13 +120,12 @@ namespace GameEngine2D.Tests
 			player.score = 70000;
 			NextStage(Oscar.STAGE_ONE_D, 0, 5);
 			Assert.Equal("ending_bad.s2d", Scene());
-			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			HiscoreList list = h.Hiscores();
 			Assert.Equal(70000, list.getScore(2));
 
 			NextStage(Oscar.STAGE_ONE_D, 0, 6);
 			Assert.Equal("ending_good.s2d", Scene());
-			for (int i = 0; i < 1000 && !GameHarness.Playing(player); i++)
-				h.Frames(1);
+			h.UntilPlaying(player);
 			h.StripScene();
 			GameObject raft = h.Place("raft.g2d", "null", player.mainGubbe.position.x + 30, 160);
 			h.Frames(199);
@@ -191,7 +189,7 @@ namespace GameEngine2D.Tests
 			h.Place("rail_boss.g2d", "null", h.oscar.backgroundPosition.x + 300, 150);
 			h.Frames(12 + 25);
 			Assert.Equal("trial_game", h.Window());
-			HiscoreList list = (HiscoreList)GameHarness.Field(h.oscar, "hiscoreList");
+			HiscoreList list = h.Hiscores();
 			Assert.Equal(80000, list.getScore(2));
 			h.Press(0, FIRE_1, 25);
 			Assert.Equal("failed_to_buy", h.Window());
