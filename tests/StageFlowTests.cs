@@ -196,6 +196,29 @@ namespace GameEngine2D.Tests
 		}
 
 		[Fact]
+		public void ANewGameAfterABossDiedKeepsNoStageClearCountdown()
+		{
+			Guide.paidForTest = true;
+			Player player = h.StartGame();
+			h.StripScene();
+			h.Place("submarine.g2d", "null", player.mainGubbe.position.x + 250, 150).energy = 0;
+			h.Frames(2);
+			// pause, "menu", and "start game" once the fades are over
+			h.Press(0, START, 25);
+			h.Press(0, DOWN);
+			h.Press(0, FIRE_1, 140);
+			Assert.Equal("title_screen", h.Window());
+			h.Press(0, FIRE_1);
+			for (int i = 0; i < 500; i++)
+			{
+				h.Frames(1);
+				Assert.DoesNotContain("stage_complete", h.Window() ?? "");
+			}
+			Assert.True(GameHarness.Playing(player));
+			Assert.Equal("tst1a.s2d", Scene());
+		}
+
+		[Fact]
 		public void TheSceneViewerShowsAScenesObjectsAsTheyComeIntoRange()
 		{
 			OscarSceneTest viewer = new OscarSceneTest("tst1a.s2d");

@@ -980,6 +980,7 @@ namespace com.alrania.engine.games
 				numberOfGoldStars = 0;
 				hiscoreList.clearSelectedProperties();
 				bossMeter = null;
+				stageClearCounter = 0;
 				
 				this.prepareForStage (engine, STAGE_ONE_A, true);
 			}
