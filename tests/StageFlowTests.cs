@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using com.alrania.engine;
 using com.alrania.engine.games;
 using com.alrania.engine.gameobject;
+using com.alrania.engine.scene;
 using com.alrania.engine.util;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
@@ -180,17 +182,47 @@ namespace GameEngine2D.Tests
 		}
 
 		[Fact]
-		public void InTheTrialTheBossScrollEndsTheGameWithTheTrialWindow()
+		public void InTheTrialTheFirstBossOutlivesItsScrollByTwoPlayersAndTheTrialWindowEndsTheGame()
 		{
-			Player player = h.StartGame();
-			h.StripScene();
-			player.score = 80000;
-			h.oscar.backgroundPosition.x = h.oscar.mapWidth - h.oscar.screenWidth - 20;
-			h.Place("rail_boss.g2d", "null", h.oscar.backgroundPosition.x + 300, 150);
-			h.Frames(12 + 25);
+			Player[] players = { h.StartGame(), null };
+			h.Press(1, START, 1);
+			players[1] = h.UntilPlaying(h.Player(1));
+			foreach (GameObjectInit init in (GameObjectInit[])GameHarness.Field(h.engine.getScene(), "gameObjectInits"))
+				init.activated = init.gameObjectFilename != "submarine.g2d";
+			players[0].score = 80000;
+			for (int i = 0; i < 2; i++)
+			{
+				// a pod each
+				h.Place("pickups.g2d", "null", players[i].mainGubbe.position.x, 160).animationRunnerVariables.setAnimation(6);
+				h.Frames(2);
+				players[i].firePower = 3;
+				players[i].currentSecondaryWeapon = Player.GRENADE;
+				players[i].mainGubbe.position.x = 2150 - 20 * i;
+			}
+			h.oscar.backgroundPosition.x = 2000;
+			// both walk up to the boss and fire all they have from its arrival
+			GameObject boss = null;
+			for (int frame = 0; frame < 600 && h.Window() == null; frame++)
+			{
+				boss ??= h.Objects(ENEMY, "submarine.g2d").FirstOrDefault();
+				for (int i = 0; i < 2; i++)
+				{
+					h.Set(i, RIGHT, boss == null || players[i].mainGubbe.position.x < boss.position.x - 100 - 10 * i);
+					h.Set(i, FIRE_1, boss != null && frame % 4 == 0);
+				}
+				h.Frames(1);
+			}
+			for (int i = 0; i < 2; i++)
+			{
+				h.Set(i, RIGHT, false);
+				h.Set(i, FIRE_1, false);
+			}
 			Assert.Equal("trial_game", h.Window());
-			HiscoreList list = h.Hiscores();
-			Assert.Equal(80000, list.getScore(2));
+			Assert.True(boss.active && !boss.dead);
+			Assert.Equal(80000, h.Hiscores().getScore(2));
+			h.Frames(400);
+			Assert.Equal("trial_game", h.Window());
+			Assert.Equal("tst1a.s2d", Scene());
 			h.Press(0, FIRE_1, 25);
 			Assert.Equal("failed_to_buy", h.Window());
 		}
@@ -267,7 +299,8 @@ namespace GameEngine2D.Tests
 			GlyphRecorder recorder = new GlyphRecorder();
 			typeof(com.alrania.engine.font.Font).GetField("fontImage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 				.SetValue(h.engine.getFontCollection().getFont(Constants.FONT_SPECIAL), recorder);
-			foreach (var (energy, filled) in new[] { (1500, 10), (750, 6), (149, 1), (1, 1) })
+			int max = boss.energy;
+			foreach (var (energy, filled) in new[] { (max, 10), (max / 2, 6), (max / 10 - 1, 1), (1, 1) })
 			{
 				boss.energy = energy;
 				recorder.bar.Clear();

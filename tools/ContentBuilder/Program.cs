@@ -387,13 +387,13 @@ static partial class Program
 		foreach (string name in new[] { "submarine", "rail_boss", "boss1b" })
 		{
 			P2d(name + ".p2d", new Anim(LOOP, (0, boss with { emitters = fire }), (60, boss)), Fade("boss.png", -24));
-			G2d(name + ".g2d", name + ".p2d", ENEMY, 2, new float[] { 0, -24, 44, 44 }, energy: 1500, score: 10000, dead: 1, autoClip: false);
+			G2d(name + ".g2d", name + ".p2d", ENEMY, 2, new float[] { 0, -24, 44, 44 }, energy: 15000, score: 10000, dead: 1, autoClip: false);
 		}
 		P2d("boss1c.p2d", new Anim(ONCE_STAND, (0, boss with { emitters = new[] { new Emit("boss1c_energy", ONCE, -24, -24, 0, 0, 0) } }), (60, boss)));
 		G2d("boss1c.g2d", "boss1c.p2d", ENEMY, 1, new float[] { 0, -24, 44, 44 }, autoClip: false, collide: false);
 		Joint core = new Joint("body", "boss_core.png", 0, 0);
 		P2d("boss1c_energy.p2d", new Anim(LOOP, (0, core with { emitters = fire }), (60, core)), Fade("boss_core.png"));
-		G2d("boss1c_energy.g2d", "boss1c_energy.p2d", ENEMY, 2, new float[] { 0, 0, 16, 16 }, energy: 1500, score: 10000, dead: 1, autoClip: false);
+		G2d("boss1c_energy.g2d", "boss1c_energy.p2d", ENEMY, 2, new float[] { 0, 0, 16, 16 }, energy: 15000, score: 10000, dead: 1, autoClip: false);
 
 		P2d("star.p2d", Still("star_a0.png"), Fade("star_a0.png"));
 		G2d("star.g2d", "star.p2d", PICKUP, 2, new float[] { 0, 0, 12, 12 }, score: 500, dead: 1, autoClip: false);
