@@ -194,13 +194,13 @@ namespace GameEngine2D.Tests
 		}
 
 		/// <summary>
-		/// Marks every placement of the scene as woken, so that only the objects a test places
-		/// come.
+		/// Marks every placement of the scene as woken, but those of the .g2d kept, so that only
+		/// they and the objects a test places come.
 		/// </summary>
-		public void StripScene()
+		public void StripScene(string keep = null)
 		{
 			foreach (GameObjectInit init in (GameObjectInit[])Field(engine.getScene(), "gameObjectInits"))
-				init.activated = true;
+				init.activated = init.gameObjectFilename != keep;
 		}
 
 		GameObjectProperties Properties(string g2d)

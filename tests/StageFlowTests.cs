@@ -3,7 +3,6 @@ using System.Linq;
 using com.alrania.engine;
 using com.alrania.engine.games;
 using com.alrania.engine.gameobject;
-using com.alrania.engine.scene;
 using com.alrania.engine.util;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
@@ -187,8 +186,7 @@ namespace GameEngine2D.Tests
 			Player[] players = { h.StartGame(), null };
 			h.Press(1, START, 1);
 			players[1] = h.UntilPlaying(h.Player(1));
-			foreach (GameObjectInit init in (GameObjectInit[])GameHarness.Field(h.engine.getScene(), "gameObjectInits"))
-				init.activated = init.gameObjectFilename != "submarine.g2d";
+			h.StripScene("submarine.g2d");
 			players[0].score = 80000;
 			for (int i = 0; i < 2; i++)
 			{
