@@ -226,7 +226,7 @@ namespace GameEngine2D.Tests
 		}
 
 		[Fact]
-		public void ANewGameAfterABossDiedKeepsNoStageClearCountdown()
+		public void ANewGameAfterABossArrivedKeepsNoStageClearCountdownNorAutoScroll()
 		{
 			Guide.paidForTest = true;
 			Player player = h.StartGame();
@@ -244,6 +244,7 @@ namespace GameEngine2D.Tests
 				h.Frames(1);
 				Assert.DoesNotContain("stage_complete", h.Window() ?? "");
 			}
+			Assert.Equal(0, h.oscar.backgroundPosition.x);
 			Assert.True(GameHarness.Playing(player));
 			Assert.Equal("tst1a.s2d", Scene());
 		}

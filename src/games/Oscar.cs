@@ -981,6 +981,7 @@ namespace com.alrania.engine.games
 				hiscoreList.clearSelectedProperties();
 				bossMeter = null;
 				stageClearCounter = 0;
+				autoScrollToEnd = false;
 				
 				this.prepareForStage (engine, STAGE_ONE_A, true);
 			}
