@@ -279,9 +279,11 @@ namespace GameEngine2D.Tests
 			h.Frames(2);
 			Assert.Equal(2, player.shieldPower);
 			h.engine.gameObjectManager.getRunningObjects(ENEMY).clear();
-			h.Place("enemy_bullet.g2d", "null", player.mainGubbe.position.x, 150);
+			GameObject bullet = h.Place("enemy_bullet.g2d", "null", player.mainGubbe.position.x, 150);
 			h.Frames(2);
 			Assert.Equal(1, player.shieldPower);
+			// the bullet loses the hero's energy and dies
+			Assert.True(bullet.dead);
 		}
 
 		[Fact]

@@ -112,7 +112,7 @@ namespace com.alrania.engine.gameobject {
             // A true result means the callback handled creation itself, so the object is not added
             // to the pool here.
             if (!engineCallback.emmiterCreated(objectType, go, script, this, engine, createdBy)) {
-                addObject(objectType, go, script);
+                addObject(objectType, go, script, createdBy);
             }
         }
 

@@ -121,9 +121,6 @@ namespace com.alrania.engine.gameobject {
                         gameObject.elevatorObject = gameObjects[i];
                     }
                 } else {
-                    if (engineCallback.collisionOccured(gameObject, gameObjects[i], engine)) {
-                        continue;
-                    }
                     // Each side loses the other's energy, using the value from before the
                     // exchange. For example, 5 against 3 leaves 2 and -2.
                     int tmp = gameObject.energy;
