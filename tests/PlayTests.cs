@@ -1,5 +1,7 @@
+using com.alrania.engine.adapters;
 using com.alrania.engine.games;
 using com.alrania.engine.gameobject;
+using com.alrania.engine.gameobject.animation;
 using com.alrania.engine.util;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
@@ -52,6 +54,13 @@ namespace GameEngine2D.Tests
 			h.Frames(300);
 			h.Set(0, LEFT, false);
 			Assert.Equal(h.oscar.backgroundPosition.x, hero.position.x);
+			// standing, a still of one keyframe, still faces left
+			MirrorRecorder recorder = new MirrorRecorder();
+			foreach (Joint joint in new[] { hero.animatedObject.animations[4].frames[0].rootJoint, hero.animatedObject.animations[4].frames[0].viewJoint })
+				((Image2D[])GameHarness.Field(joint.image, "images"))[0] = recorder;
+			h.Frames(2);
+			Assert.Equal(4, hero.animationRunnerVariables.animation);
+			Assert.Equal(-1, recorder.mirrorX);
 
 			h.Press(0, UP, 5);
 			Assert.True(hero.position.y < 150);
@@ -284,6 +293,20 @@ namespace GameEngine2D.Tests
 			Assert.Equal(1, player.shieldPower);
 			// the bullet loses the hero's energy and dies
 			Assert.True(bullet.dead);
+		}
+
+		/// <summary>
+		/// Records the horizontal mirroring an image is last drawn with.
+		/// </summary>
+		class MirrorRecorder : Image2D
+		{
+			public int mirrorX;
+			public void draw(float x, float y, float pivotX, float pivotY, float rotation, int mirrorX, int mirrorY, float alpha, float scaleX, float scaleY, float z, float r, float g, float b, bool blink) { this.mirrorX = mirrorX; }
+			public void draw(float x, float y, float z, int sourceX, int sourceY, int sourceWidth, int sourceHeight, float r, float g, float b, float a) { }
+			public void draw(float x, float y, float z, int w, int h, int sourceX, int sourceY, int sourceWidth, int sourceHeight, float r, float g, float b, float a) { }
+			public void update() { }
+			public int getWidth() { return 10; }
+			public int getHeight() { return 26; }
 		}
 
 		[Fact]

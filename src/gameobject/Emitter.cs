@@ -108,15 +108,15 @@ namespace com.alrania.engine.gameobject {
 		
 		public void mirrorX () {
 			mirrored.x = -mirrored.x;
-			// Mirrors an angle in degrees, for example 30 becomes 150. mirrorY uses the same
-			// formula.
+			// Mirrors an angle in degrees, for example 30 becomes 150.
 			direction = 180 - direction;
 			position.x = -position.x;
 		}
 		
 		public void mirrorY () {
 			mirrored.y = -mirrored.y;
-			direction = 180 - direction;			
+			// Mirrors an angle in degrees vertically, for example 30 becomes -30.
+			direction = -direction;			
 			position.y = -position.y;
 		}
 		

@@ -74,6 +74,11 @@ namespace com.alrania.engine.gameobject {
                         gameObject.position.y -= yDiff;
                         state = STANDING;
                         standingOnBottom = gravityRunnerTarget.setStandingAtBottom(x, y);
+                        // The animation from before the fall comes back first, so a bounce saves
+                        // it again as the one to restore.
+                        if (!gameObject.dead) {
+                            gameObject.animationRunnerVariables.setAnimation(lastAnimation, lastAnimationType);
+                        }
                         if (impactAction == IMPACT_ACTION_DIE) {
                             gameObject.dead = true;
                         } else if (impactAction == IMPACT_ACTION_BOUNCE) {
@@ -83,9 +88,6 @@ namespace com.alrania.engine.gameobject {
                             if (gravityCounter >= 2) {
                                 initiateJump(gameObject, gravityCounter / 2, false);
                             }
-                        }
-                        if (!gameObject.dead) {
-                            gameObject.animationRunnerVariables.setAnimation(lastAnimation, lastAnimationType);
                         }
                     }
                 } else if (state == STANDING) {
@@ -169,7 +171,8 @@ namespace com.alrania.engine.gameobject {
                 return;
             }
             state = FALLING;
-            // Gives a small downward start speed: half of what was left of the upward speed.
+            // The fall starts upward at half of what was left of the upward speed, so a cut jump
+            // eases to its top before it drops.
             gravityCounter = -gravityCounter / 2;
             if (!gameObject.dead) {
                 gameObject.animationRunnerVariables.setAnimation(fallAnimation);

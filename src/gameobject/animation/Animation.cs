@@ -22,10 +22,13 @@ namespace com.alrania.engine.gameobject.animation
         }
 
         public void checkEmitters(AnimationRunnerVariables animationRunnerVariables, int overrideType, float x, float y, float rotation, V2 mirrored, int totalTime, GameObjectManager gameObjectManager, GameObject createdBy, FrameInterpolator frameInterpolator) {
-            // Emitters run only between a frame and its successor, so the last frame of a
-            // multi-frame animation never emits.
+            // Emitters run between a frame and its successor, so the last frame of a multi-frame
+            // animation never emits; a single frame emits from its own pose.
             if(frames.Length > 1 && animationRunnerVariables.frame < frames.Length - 1) {
                 frames[animationRunnerVariables.frame].checkEmitters(frames[animationRunnerVariables.frame+1], overrideType, x, y, rotation, mirrored, totalTime, gameObjectManager, createdBy, frameInterpolator);
+            }
+            else if(frames.Length == 1) {
+                frames[0].checkEmitters(null, overrideType, x, y, rotation, mirrored, totalTime, gameObjectManager, createdBy, frameInterpolator);
             }
         }
         public void draw(float x, float y, float rotation, AnimationRunnerVariables animationRunnerVariables, V2 mirrored, FrameInterpolator frameInterpolator, 

@@ -55,24 +55,20 @@ namespace com.alrania.engine.gameobject.animation
 		
         public void draw(float x, float y, float rotation, V2 mirrored, AnimationFrame destinationFrame, AnimationRunnerVariables variables, FrameInterpolator frameInterpolator, 
                 float r, float g, float b, float alpha, V2 scale, bool objectHitOverlayEffect, float z) {
+            // With no next frame the keyframe's own pose is drawn, mirrored like a blended one.
+            set(viewJoint, rootJoint);
             if(destinationFrame != null) {
-                set(viewJoint, rootJoint);
                 int pair_difference = destinationFrame.time - time;
                 int time_since_prev = variables.time - time;
                 frameInterpolator.animateJoint(viewJoint, rootJoint, destinationFrame.rootJoint, time_since_prev, pair_difference);
-                if(mirrored.x != 1.0f) {
-                    viewJoint.mirrorX();
-                }
-                if(mirrored.y != 1.0f) {
-                    viewJoint.mirrorY();
-                }
-                viewJoint.draw(x, y, rotation, variables.time - time, r, g, b, alpha, scale, objectHitOverlayEffect, z);
             }
-            else {
-                // With no next frame the unmirrored rootJoint is drawn directly, so mirroring is
-                // ignored for single-frame animations.
-                rootJoint.draw(x, y, rotation, variables.time - time, r, g, b, alpha, scale, objectHitOverlayEffect, z);
+            if(mirrored.x != 1.0f) {
+                viewJoint.mirrorX();
             }
+            if(mirrored.y != 1.0f) {
+                viewJoint.mirrorY();
+            }
+            viewJoint.draw(x, y, rotation, variables.time - time, r, g, b, alpha, scale, objectHitOverlayEffect, z);
         }
 		
         /// <summary>
@@ -85,6 +81,7 @@ namespace com.alrania.engine.gameobject.animation
             viewJoint.rotation = thisFrameJoint.rotation;
             viewJoint.imageMirrorX = thisFrameJoint.imageMirrorX;
             viewJoint.imageMirrorY = thisFrameJoint.imageMirrorY;
+            viewJoint.imagePivotX = thisFrameJoint.imagePivotX;
             viewJoint.imagePivotY = thisFrameJoint.imagePivotY;
             viewJoint.imagePivotRotation = thisFrameJoint.imagePivotRotation;
             for(int i=0; i<thisFrameJoint.emitters.Length; i++) {

@@ -33,8 +33,11 @@ namespace com.alrania.engine.gameobject.animation
 		/// </summary>
 		public bool update (AnimationFrame[] frames, int type)
 		{
-			if (frames.Length == 1)
+			// A single frame only counts its time, for its emitters and animated images.
+			if (frames.Length == 1) {
+				time++;
 				return false;
+			}
 
 			// FRAME_MAX means "start at the end": jump to the last playable keyframe with its time
 			// already complete.
@@ -66,9 +69,11 @@ namespace com.alrania.engine.gameobject.animation
 						time = 0;				
 					} else if (typeToUse == ONCE_STAND) {
 						// Stepping both back keeps the animation on its final segment, and the
-						// same test fires again next tick.
+						// same test fires again next tick, so, as with ONCE_REMOVE, the end
+						// marker's sound is not played.
 						frame--;
 						time--;	
+						return false;
 					} else if (typeToUse == ONCE_REMOVE) {
 						return true;		
 					} 
