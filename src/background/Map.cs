@@ -135,11 +135,10 @@ namespace com.alrania.engine.background
 			{
 				return;
 			}
-			// Stored values are 1-based, and tileIndex 0 is skipped too, so the first tile of the
-			// set is never drawn.
+			// Stored values are 1-based: 0 is no tile, and 1 draws the first tile of the set.
 			int tileIndex = map[layerIndex][x][y] - 1;
 			
-			if (tileIndex <= 0) return;
+			if (tileIndex < 0) return;
 				
 				// Tiles are laid out row-major in the set: with 8 columns, index 10 is column 2,
 				// row 1.
@@ -198,9 +197,8 @@ namespace com.alrania.engine.background
 			int tileValue = map[layer][x][y];
 			
 			
-			// Stored values 0 and 1 both give property 0; otherwise value v maps to
-			// tileProperties[v - 1].
-			if (tileValue <= 1) return 0;
+			// Stored value 0 gives property 0; otherwise value v maps to tileProperties[v - 1].
+			if (tileValue == 0) return 0;
 			return tileProperties[tileValue - 1];
 		}
 		
@@ -217,7 +215,6 @@ namespace com.alrania.engine.background
 			}
 			int tileValue = map[standingLayer][x][y];
 			
-			// Unlike getTilePropertyFor, value 1 is looked up here.
 			if (tileValue == 0) return 0;
 			return tileProperties[tileValue - 1];
 		}

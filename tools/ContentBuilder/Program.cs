@@ -147,7 +147,7 @@ static partial class Program
 		Image("images/raft", 64, 8, 0x705030ff);
 		foreach (var (kind, colour) in Pickups)
 			Image("images/pickup_" + kind, 10, 10, colour);
-		// Tile 1 of a set is never drawn; 2 is ground, 3 a platform, 4 deadly water.
+		// Tile 1 of a set is blank; 2 is ground, 3 a platform, 4 deadly water.
 		Xnb("maps/tiles", new[] { "Texture2DReader" }, w =>
 		{
 			uint[] colours = { 0x00000000, 0x806040ff, 0x909090ff, 0x2040c0ff };
