@@ -18,7 +18,7 @@ namespace com.alrania.engine
 {
     /// <summary>
     /// Owns every collection the game uses and drives one frame through update() and then draw().
-    /// Scenes are cached by file name in fixed arrays of MAX_NUMBER_OF_SCENES slots.
+    /// Scenes are cached by file name in arrays of MAX_NUMBER_OF_SCENES slots, doubled when full.
     /// </summary>
     public class Engine {
         private const int MAX_NUMBER_OF_WINDOWS = 40;
@@ -142,7 +142,6 @@ namespace com.alrania.engine
 		
         /// <summary>
         /// A name already loaded is reused and only reset if asked; a new name takes the next slot.
-        /// More than MAX_NUMBER_OF_SCENES distinct names overflows the arrays.
         /// </summary>
         public int loadAndShowScene(String filename, bool reset) {
             for (int i = 0; i < sceneIndex; i++) {
@@ -152,6 +151,10 @@ namespace com.alrania.engine
                         resetCurrentScene();
                     return i;
                 }
+            }
+            if (sceneIndex == scenes.Length) {
+                Array.Resize(ref scenes, sceneIndex * 2);
+                Array.Resize(ref sceneNames, sceneIndex * 2);
             }
             scenes[sceneIndex] = new Scene(adapterCollection, background, animatedObjects, gameObjectPropertiesCollection, scriptCollection, globalEvents);
             scenes[sceneIndex].load("scenes/" + filename);
