@@ -132,14 +132,20 @@ namespace com.alrania.engine.font
                 drawText(x - characterWidth * characterIntArray.size(), y, characterIntArray, shadowOffset, shadowColor, textColor, alpha);
                 return;
             }
+            if(anchor == Font.CENTERED) {
+                drawText(x - characterWidth * characterIntArray.size() / 2, y, characterIntArray, shadowOffset, shadowColor, textColor, alpha);
+                return;
+            }
             drawText(x, y, characterIntArray, shadowOffset, shadowColor, textColor, alpha);
         }
 		
         public void drawText(int x, int y, CharacterIntArray characterIntArray, int shadofOffset, EngineColor shadowColor, EngineColor textColor, float alpha) {
-            // All shadows are drawn before any face so a neighbour's shadow never covers a face.
+            // All shadows are drawn before any face so a neighbour's shadow never covers a face. A
+            // shadow is the glyph one pixel down-right in the shadow colour, with the rest of the
+            // stack as its own shadow.
             if(shadofOffset > 0) {
                 for(int i=0; i<characterIntArray.size(); i++) {
-                    drawCharacter(x + i * characterWidth, y, characterIntArray.get(i), shadofOffset, shadowColor, textColor, alpha);
+                    drawCharacter(x + i * characterWidth + 1, y + 1, characterIntArray.get(i), shadofOffset - 1, shadowColor, shadowColor, alpha);
                 }
             }
             for(int i=0; i<characterIntArray.size(); i++) {

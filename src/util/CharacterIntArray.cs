@@ -31,7 +31,11 @@ namespace com.alrania.engine.util
 		public void add (int number) {
 			// Writes the decimal digits, least significant first, into tmp, then copies them back
 			// reversed as ASCII codes. For example, 407 becomes '4','0','7', and 0 becomes '0'.
-			// There is no bounds check against capacity.
+			// There is no bounds check against capacity. A negative number gets a minus sign.
+			if (number < 0) {
+				textCharacters[index ++] = 45;
+				number = -number;
+			}
 			int counter = 0;
 			int intermediate = number;
 			int temp;

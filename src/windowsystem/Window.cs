@@ -195,6 +195,7 @@ namespace com.alrania.engine.windowsystem
 
         public void reset()
         {
+            alpha = 0;
             if (children == null)
             {
                 return;
@@ -202,9 +203,6 @@ namespace com.alrania.engine.windowsystem
             for (int i = 0; i < children.Length; i++)
             {
                 children[i].reset();
-                // The alpha reset is inside the loop, so a window with no children keeps its
-                // alpha.
-                alpha = 0;
             }
         }
 

@@ -67,12 +67,9 @@ namespace com.alrania.engine.windowsystem
             {
                 return;
             }
-            if (background != null)
-            {
-                background.draw(x + (int)position.x, y + (int)position.y, (int)size.x, (int)size.y, alpha);
-            }
-            // When centered, the text is pulled back by half its size from the anchor the parent
-            // passed in, and position is ignored on that axis. Otherwise position is added.
+            // When centered, the text and its background are pulled back by half the size from the
+            // anchor the parent passed in, and position is ignored on that axis. Otherwise position
+            // is added.
             int xpos = x;
             int ypos = y;
             if (centeredX)
@@ -90,6 +87,10 @@ namespace com.alrania.engine.windowsystem
             else
             {
                 ypos += (int)position.y;
+            }
+            if (background != null)
+            {
+                background.draw(xpos, ypos, (int)size.x, (int)size.y, alpha);
             }
             // A focused button draws with the pulsing green colour and style 3; an unfocused one
             // draws in black with style 1.

@@ -247,7 +247,7 @@ namespace GameEngine2D.AdapterImpls
 				IsolatedStorageFileStream isoStream = null;   
 				iFile = IsolatedStorageFile.GetUserStoreForApplication(); 
 				isoStream = iFile.OpenFile(filename, FileMode.Open);   
-				StreamReader reader = new StreamReader(isoStream);   
+				using StreamReader reader = new StreamReader(isoStream);   
 				
 				// Reads exactly entries.Length pairs; a shorter file makes a ReadLine return null
 				// and the whole load return false, with the entries already filled kept.

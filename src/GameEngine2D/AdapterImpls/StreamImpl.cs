@@ -11,8 +11,7 @@ namespace GameEngine2D.AdapterImpls
 		private BinaryReader baseStream;
 		
 		/// <summary>
-		/// Errors opening the file are swallowed, so later reads on a missing file throw
-		/// NullReferenceException.
+		/// Errors opening the file are passed on to the caller.
 		/// </summary>
 		public unsafe  StreamImpl(string filename)
 		{
@@ -25,6 +24,7 @@ namespace GameEngine2D.AdapterImpls
 			file = new StreamReader("Content/resources/" + filename);
 			baseStream = new BinaryReader(file.BaseStream);
 			} catch (Exception e) {
+				throw;
 			}
 		}
 	
