@@ -27,7 +27,7 @@ namespace GameEngine2D.Tests
 			Assert.Equal("hr_stage_lu", MediaPlayer.Queue.ActiveSong.Name);
 			h.Frames(180);
 			Assert.Null(h.Window());
-			Assert.Single(h.Objects(NON_INTERACITVE, "main_sphere.g2d"));
+			Assert.Single(h.Objects(NON_INTERACTIVE, "main_sphere.g2d"));
 			Player player = h.StartGame();
 			Assert.True(GameHarness.Playing(player));
 			Assert.Equal(90, player.mainGubbe.position.x);
@@ -198,7 +198,7 @@ namespace GameEngine2D.Tests
 			Assert.Equal(5000, Collect(10));
 
 			Assert.Equal(0, Collect(6));
-			Assert.Single(h.Objects(NON_INTERACITVE, "main_pod.g2d"));
+			Assert.Single(h.Objects(NON_INTERACTIVE, "main_pod.g2d"));
 			Assert.Equal(1000, Collect(6));
 
 			GameObject enemy = h.Place("walker.g2d", "null", player.mainGubbe.position.x + 150, 160);
@@ -206,7 +206,7 @@ namespace GameEngine2D.Tests
 			Assert.Equal(0, Collect(9));
 			Assert.True(enemy.dead);
 			Assert.False(bullet.active && !bullet.dead);
-			Assert.Single(h.Objects(NON_INTERACITVE, "smart_bomb.g2d"));
+			Assert.Single(h.Objects(NON_INTERACTIVE, "smart_bomb.g2d"));
 		}
 
 		[Fact]
@@ -257,7 +257,7 @@ namespace GameEngine2D.Tests
 			h.StripScene();
 			h.Place("pickups.g2d", "null", player.mainGubbe.position.x, 160).animationRunnerVariables.setAnimation(6);
 			h.Frames(2);
-			GameObject pod = Assert.Single(h.Objects(NON_INTERACITVE, "main_pod.g2d"));
+			GameObject pod = Assert.Single(h.Objects(NON_INTERACTIVE, "main_pod.g2d"));
 			float x = pod.position.x;
 			h.Set(0, RIGHT, true);
 			h.Frames(200);
@@ -280,7 +280,7 @@ namespace GameEngine2D.Tests
 			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 4, 160);
 			h.Frames(2);
 			Assert.Equal(2, player.shieldPower);
-			Assert.Single(h.Objects(NON_INTERACITVE, "main_sphere.g2d"));
+			Assert.Single(h.Objects(NON_INTERACTIVE, "main_sphere.g2d"));
 			for (int i = 0; i < 400 && !GameHarness.Playing(player); i++)
 				h.Frames(1);
 			Assert.True(player.undeadFlashingCounter > Player.DEAD_FLASH_COUNTER - 10);
@@ -337,7 +337,7 @@ namespace GameEngine2D.Tests
 			h.Place("walker.g2d", "null", player.mainGubbe.position.x + 4, 160);
 			h.Frames(2);
 			Assert.Equal(0, player.shieldPower);
-			Assert.Empty(h.Objects(NON_INTERACITVE, "main_sphere.g2d"));
+			Assert.Empty(h.Objects(NON_INTERACTIVE, "main_sphere.g2d"));
 			h.Frames(Player.DEAD_COUNTER);
 			Assert.Equal("game_over", h.Window());
 			h.Frames(120 + 60 + 60 + 25);

@@ -3,7 +3,7 @@ using com.alrania.engine.util;
 namespace com.alrania.engine.adapters {
 
 	/// <summary>
-	/// File, parsing, sound, hiscore and store access for the engine. wasParsError reports whether
+	/// File, parsing, sound, hiscore and store access for the engine. wasParseError reports whether
 	/// an earlier parse call failed.
 	/// </summary>
 	public interface Resources {
@@ -15,7 +15,7 @@ namespace com.alrania.engine.adapters {
 		float parseFloatFromString(string value);
 		string getAnimationFilename(string value);
 		string[] loadScript(string filename);
-		bool wasParsError();
+		bool wasParseError();
 		SoundAdapter loadSound(string filename);
 		SoundAdapter loadMusic(string filename);
 		string getUsername(int userNumber);

@@ -139,13 +139,13 @@ namespace com.alrania.engine.font
             drawText(x, y, characterIntArray, shadowOffset, shadowColor, textColor, alpha);
         }
 		
-        public void drawText(int x, int y, CharacterIntArray characterIntArray, int shadofOffset, EngineColor shadowColor, EngineColor textColor, float alpha) {
+        public void drawText(int x, int y, CharacterIntArray characterIntArray, int shadowOffset, EngineColor shadowColor, EngineColor textColor, float alpha) {
             // All shadows are drawn before any face so a neighbour's shadow never covers a face. A
             // shadow is the glyph one pixel down-right in the shadow colour, with the rest of the
             // stack as its own shadow.
-            if(shadofOffset > 0) {
+            if(shadowOffset > 0) {
                 for(int i=0; i<characterIntArray.size(); i++) {
-                    drawCharacter(x + i * characterWidth + 1, y + 1, characterIntArray.get(i), shadofOffset - 1, shadowColor, shadowColor, alpha);
+                    drawCharacter(x + i * characterWidth + 1, y + 1, characterIntArray.get(i), shadowOffset - 1, shadowColor, shadowColor, alpha);
                 }
             }
             for(int i=0; i<characterIntArray.size(); i++) {
@@ -153,8 +153,8 @@ namespace com.alrania.engine.font
             }
         }
 		
-        public void drawText(int x, int y, CharacterIntArray characterIntArray, int shadofOffset) {
-            drawText(x, y, characterIntArray, shadofOffset, BLACK, WHITE, 1.0f);
+        public void drawText(int x, int y, CharacterIntArray characterIntArray, int shadowOffset) {
+            drawText(x, y, characterIntArray, shadowOffset, BLACK, WHITE, 1.0f);
         }
 		
         /// <summary>

@@ -15,11 +15,11 @@ namespace com.alrania.engine.gameadapters {
 		void engineInitialized(Engine engine, AdapterCollection adapterCollection, GameObjectPropertiesCollection gameObjectPropertiesCollection);
 		void mainCharacterUpdate(int player, WindowInputHelper inputAdapter, Engine engine);
 		V2 getBackgroundPosition();
-		bool emmiterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy);
-		GameObject emmiterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy);
+		bool emitterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy);
+		GameObject emitterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy);
 		void objectCreated(GameObject gameObject, GameObject createdBy, Engine engine);
 
-		bool collisionOccured(GameObject gameObject1, GameObject gameObject2, Engine engine);
+		bool collisionOccurred(GameObject gameObject1, GameObject gameObject2, Engine engine);
 		void objectDead(GameObject go, Engine e);
 
 		/// <summary>

@@ -23,7 +23,7 @@ namespace com.alrania.engine.gameobject {
         public const int ENEMY_BULLET = 1;
         public const int MAIN = 2;
         public const int MAIN_BULLET = 3;
-        public const int NON_INTERACITVE = 4;
+        public const int NON_INTERACTIVE = 4;
         public const int PICKUP = 5;
 
         private RunningGameObjectCollection[] runningGameObjects;
@@ -45,7 +45,7 @@ namespace com.alrania.engine.gameobject {
             runningGameObjects[ENEMY] = new RunningGameObjectCollection(this, engine);
             runningGameObjects[MAIN] = new RunningGameObjectCollection(this, engine);
             runningGameObjects[MAIN_BULLET] = new RunningGameObjectCollection(this, engine);
-            runningGameObjects[NON_INTERACITVE] = new RunningGameObjectCollection(this, engine);
+            runningGameObjects[NON_INTERACTIVE] = new RunningGameObjectCollection(this, engine);
             runningGameObjects[PICKUP] = new RunningGameObjectCollection(this, engine);
             runningGameObjects[ENEMY_BULLET] = new RunningGameObjectCollection(this, engine);
             this.engine = engine;
@@ -97,7 +97,7 @@ namespace com.alrania.engine.gameobject {
             z += .02f;
             runningGameObjects[MAIN_BULLET].draw(frameInterpolator, cameraPosition, z);
             z += .02f;
-            runningGameObjects[NON_INTERACITVE].draw(frameInterpolator, cameraPosition, z);
+            runningGameObjects[NON_INTERACTIVE].draw(frameInterpolator, cameraPosition, z);
             z += .02f;
             runningGameObjects[ENEMY_BULLET].draw(frameInterpolator, cameraPosition, z);
         }
@@ -105,13 +105,13 @@ namespace com.alrania.engine.gameobject {
         public void emitObject(int objectType, GameObject gameObject, Script script, GameObject createdBy) {
             // The callback may substitute another object. A null result keeps the emitted
             // template.
-            go = engineCallback.emmiterWillCreate(engine, gameObject, createdBy);
+            go = engineCallback.emitterWillCreate(engine, gameObject, createdBy);
             if (go == null) {
                 go = gameObject;
             }
             // A true result means the callback handled creation itself, so the object is not added
             // to the pool here.
-            if (!engineCallback.emmiterCreated(objectType, go, script, this, engine, createdBy)) {
+            if (!engineCallback.emitterCreated(objectType, go, script, this, engine, createdBy)) {
                 addObject(objectType, go, script, createdBy);
             }
         }

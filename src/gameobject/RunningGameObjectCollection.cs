@@ -109,7 +109,7 @@ namespace com.alrania.engine.gameobject {
                 }
                 // A true result from the callback means it handled the collision, so default
                 // handling is skipped.
-                if (engineCallback.collisionOccured(gameObject, gameObjects[i], engine)) {
+                if (engineCallback.collisionOccurred(gameObject, gameObjects[i], engine)) {
                     continue;
                 }
                 // Standable objects act as moving platforms rather than dealing damage. The object

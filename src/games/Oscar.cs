@@ -551,7 +551,7 @@ namespace com.alrania.engine.games
 			engine.musicCollection.play (musicTitle, true);
 		}
 
-		public GameObject emmiterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy)
+		public GameObject emitterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy)
 		{
 			if ("grenade_1.g2d".Equals (gameObject.propertiesName))
 			{
@@ -594,7 +594,7 @@ namespace com.alrania.engine.games
 			return null;
 		}
 
-		public bool emmiterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy)
+		public bool emitterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy)
 		{
 			if ("pickups.g2d".Equals (gameObject.propertiesName))
 			{
@@ -741,7 +741,7 @@ namespace com.alrania.engine.games
 			}
 		}
 
-		public bool collisionOccured (GameObject gameObject1, GameObject gameObject2, Engine engine)
+		public bool collisionOccurred (GameObject gameObject1, GameObject gameObject2, Engine engine)
 		{				
 			if (!gameObject2.collisionStandable)
 			{

@@ -49,11 +49,11 @@ namespace com.alrania.engine.games {
 			return true;
 		}
 		
-		public bool emmiterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy) {
+		public bool emitterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy) {
 			return false;
 		}
 		
-		public bool collisionOccured(GameObject gameObject1, GameObject gameObject2, Engine engine) {			
+		public bool collisionOccurred(GameObject gameObject1, GameObject gameObject2, Engine engine) {			
 			return false;
 		}
 
@@ -76,7 +76,7 @@ namespace com.alrania.engine.games {
 
 		public void willDrawLayer(int layerIndex, int[]pos) {}
 
-		public GameObject emmiterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy) {
+		public GameObject emitterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy) {
 			return null;
 		}
 	} //End class

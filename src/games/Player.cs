@@ -126,7 +126,7 @@ namespace com.alrania.engine.games {
 				// its script.
 				mainSphere.position.y			= engine.getScene().getMap().getLowestStandableForXPosition(backgroundPosition.x + startX) - 960;
 	
-				mainSphereObject				= engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACITVE, mainSphere, mainSphereScript);
+				mainSphereObject				= engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACTIVE, mainSphere, mainSphereScript);
 				createMainSphere				= false;						
 				mainSphereCounter				= DEAD_FLASH_COUNTER;						
 			}
@@ -670,7 +670,7 @@ namespace com.alrania.engine.games {
 					smartBomb.position.x	= 176;
 					smartBomb.position.y	= 96;
 					smartBomb.relative.value = RelativeType.SCREEN;
-					engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACITVE, smartBomb, mainGubbeScript);
+					engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACTIVE, smartBomb, mainGubbeScript);
 					engine.gameObjectManager.smartBomb(400, GameObjectManager.ENEMY, mainGubbe);
 					engine.gameObjectManager.smartBomb(400, GameObjectManager.ENEMY_BULLET, null);					
 					oscar.eventTextHandler.activate(engine, Oscar.EVENT_SMART_BOMB, getPlayerX(oscar), getPlayerY(oscar));									

@@ -70,7 +70,7 @@ namespace com.alrania.engine.script
             {
                 String valueText = com.alrania.engine.adapters.StaticHolder.StringFunctions.getSubstring(index, row);
                 float f = resources.parseFloatFromString(valueText);
-                if (!resources.wasParsError())
+                if (!resources.wasParseError())
                 {
                     return new Value(f);
                 }
@@ -117,7 +117,7 @@ namespace com.alrania.engine.script
         {
             for (int i = 0; i < scriptCommands.Length; i++)
             {
-                if (com.alrania.engine.adapters.StaticHolder.StringFunctions.contains(row, scriptCommands[i].commmandName))
+                if (com.alrania.engine.adapters.StaticHolder.StringFunctions.contains(row, scriptCommands[i].commandName))
                 {
                     return scriptCommands[i].command;
                 }

@@ -14,24 +14,24 @@ namespace com.alrania.engine.script
 		/// Depth limit of the loop stacks; an eleventh nested blockStart indexes past the arrays
 		/// and throws.
 		/// </summary>
-		public const int MAX_BLOCK_NESTLING = 10;
+		public const int MAX_BLOCK_NESTING = 10;
 		/// <summary>
 		/// Static, so every new holder replaces it with a runner over its own fresh GlobalEvents;
 		/// it is used only while skipping a block.
 		/// </summary>
-		public static ScriptRunner emptyScritpRunner;
+		public static ScriptRunner emptyScriptRunner;
 		public GameObject empty;
 		
 		public Script script;
 		public int programCounter;
 
-		public int[] blockStartsPC = new int[MAX_BLOCK_NESTLING];
-		public int[] blockStartsTimer = new int[MAX_BLOCK_NESTLING];
-		private int currentNestling = 0;
+		public int[] blockStartsPC = new int[MAX_BLOCK_NESTING];
+		public int[] blockStartsTimer = new int[MAX_BLOCK_NESTING];
+		private int currentNesting = 0;
 		/// <summary>
 		/// Nesting depth to return to after a skip; -1 means no skip is pending.
 		/// </summary>
-		private int backToCurrentNestling = -1;
+		private int backToCurrentNesting = -1;
 		
 		public int lastLoopTimeInit;
 		
@@ -42,7 +42,7 @@ namespace com.alrania.engine.script
 		public float variable4 = 0;
 		
 		public ScriptHolder() {
-			emptyScritpRunner = new ScriptRunner(new GlobalEvents());
+			emptyScriptRunner = new ScriptRunner(new GlobalEvents());
 			empty = new GameObject(this);
 		}
 		
@@ -68,16 +68,16 @@ namespace com.alrania.engine.script
 					// A skip is pending: the command after the one that asked for it runs against
 					// the placeholder object, then commands are stepped through until the nesting
 					// depth comes back to the saved level.
-					if (backToCurrentNestling >= 0) {
+					if (backToCurrentNesting >= 0) {
 						script.run(programCounter, scriptRunner, empty, this);
 					
-						while (currentNestling != backToCurrentNestling) {
+						while (currentNesting != backToCurrentNesting) {
 							programCounter ++;
-							script.run(programCounter, emptyScritpRunner, empty, this);
+							script.run(programCounter, emptyScriptRunner, empty, this);
 						}
 					
 						programCounter ++;
-						backToCurrentNestling = -1;
+						backToCurrentNesting = -1;
 					}
 				}
 				
@@ -87,19 +87,19 @@ namespace com.alrania.engine.script
 		public void blockStart() {
 			// Loop count comes from lastLoopTimeInit, which a preceding command is expected to
 			// set.
-			blockStartsTimer[currentNestling] = lastLoopTimeInit;
-			blockStartsPC[currentNestling ++] = programCounter + 1;
+			blockStartsTimer[currentNesting] = lastLoopTimeInit;
+			blockStartsPC[currentNesting ++] = programCounter + 1;
 		}
 		
 		public void blockEnd() {
 			// Pops the level and counts one pass down. Example: a count of 3 runs the body three
 			// times.
-			blockStartsTimer[-- currentNestling] --;
+			blockStartsTimer[-- currentNesting] --;
 			
-			if (blockStartsTimer[currentNestling] > 0) {
-				programCounter = blockStartsPC[currentNestling];
+			if (blockStartsTimer[currentNesting] > 0) {
+				programCounter = blockStartsPC[currentNesting];
 				
-				currentNestling ++;
+				currentNesting ++;
 				// Minus one because runOnce increments the counter before the next command runs.
 				programCounter -= 1;
 			}
@@ -107,13 +107,13 @@ namespace com.alrania.engine.script
 		
 		public void reset() {
 			programCounter = 0;
-			currentNestling = 0;
+			currentNesting = 0;
 			lastLoopTimeInit = 0;
 		}
 
 		public void skipNextBlock(ScriptRunner scriptRunner)
 		{
-			this.backToCurrentNestling = currentNestling;
+			this.backToCurrentNesting = currentNesting;
 		}
 	}
 }

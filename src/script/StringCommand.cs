@@ -5,12 +5,12 @@ namespace com.alrania.engine.script
 	/// </summary>
 	public class StringCommand
 	{
-		public string commmandName;
+		public string commandName;
 		public ScriptCommand command;
 		
 		public StringCommand (string name, ScriptCommand command)
 		{
-			commmandName = name;
+			commandName = name;
 			this.command = command;
 		}
 	}

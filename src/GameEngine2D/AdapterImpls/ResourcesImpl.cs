@@ -103,7 +103,7 @@ namespace GameEngine2D.AdapterImpls
 		}
 		
 		/// <summary>
-		/// On failure returns 0 and sets the flag read by wasParsError, so a 0 result alone does
+		/// On failure returns 0 and sets the flag read by wasParseError, so a 0 result alone does
 		/// not tell a real 0 from an error.
 		/// </summary>
 		public int parseIntFromString(string value)
@@ -175,7 +175,7 @@ namespace GameEngine2D.AdapterImpls
 			return dataArray;
 		}
 		
-		public bool wasParsError()
+		public bool wasParseError()
 		{
 			return parseError;
 		}

@@ -74,7 +74,7 @@ namespace com.alrania.engine.games.shmup1
         /// <summary>
         /// Returns false for every emitter-created object.
         /// </summary>
-        public bool emmiterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy)
+        public bool emitterCreated(int objectType, GameObject gameObject, Script script, GameObjectManager gameObjectManager, Engine engine, GameObject createdBy)
         {
             return false;
         }
@@ -82,7 +82,7 @@ namespace com.alrania.engine.games.shmup1
         /// <summary>
         /// Returns null, so no replacement object is supplied before an emitter creates one.
         /// </summary>
-        public GameObject emmiterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy)
+        public GameObject emitterWillCreate(Engine engine, GameObject gameObject, GameObject createdBy)
         {
             return null;
         }
@@ -95,7 +95,7 @@ namespace com.alrania.engine.games.shmup1
         /// <summary>
         /// Returns false for every collision pair.
         /// </summary>
-        public bool collisionOccured(GameObject gameObject1, GameObject gameObject2, Engine engine)
+        public bool collisionOccurred(GameObject gameObject1, GameObject gameObject2, Engine engine)
         {
             return false;
         }
