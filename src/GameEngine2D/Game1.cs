@@ -211,13 +211,13 @@ namespace GameEngine2D {
 			}
 
 			index = PlayerIndex.One;
-			int checking = 0;
+			int connectedPads = 0;
 			// Polls all four pads. A claimed pad feeds only its own slot. An unclaimed slot can be
 			// claimed by Start on any connected pad.
 			for (int i = 0; i < 4; i++) {
 				GamePadState gamepadState = GamePad.GetState(index);
 				if (gamepadState.IsConnected) {
-					checking++;
+					connectedPads++;
 					for (int j = 0; j < 2; j++) {
 						if (controllerSelected[j]) {
 							if (controllerSelectedIndex[j] == index) {
@@ -245,9 +245,9 @@ namespace GameEngine2D {
 					}
 				} else {
 					if (controllerSelected[0] && index == controllerSelectedIndex[0]) {
-						// Losing player one's pad forces checking below zero. The other three pads
+						// Losing player one's pad forces connectedPads below zero. The other three pads
 						// can add at most 3, leaving -7, so the engine is paused.
-						checking = -10;
+						connectedPads = -10;
 					}
 				}
 				index = (PlayerIndex)((int)index + 1);
@@ -261,7 +261,7 @@ namespace GameEngine2D {
 			// The engine only advances when the window is active and at least one pad is
 			// connected. A true result from engine.update ends the game.
 			if (IsActive) {
-				if (checking > 0) {
+				if (connectedPads > 0) {
 					if (engine.update()) {
 						Exit();
 						return;

@@ -26,13 +26,13 @@ namespace com.alrania.engine.gameobject {
             if (iy == map.heightInTiles - 1) {
                 return true;
             }
-            if (isOnlyDeadlyBelow(ix, iy, map)) {
+            if (isNothingStandableBelow(ix, iy, map)) {
                 return true;
             }
             return false;
         }
 
-        private bool isOnlyDeadlyBelow(int xx, int yy, Map map) {
+        private bool isNothingStandableBelow(int xx, int yy, Map map) {
             for (int j = yy + 1; j < map.heightInTiles; j++) {
                 if (map.getTilePropertyForStandingLayer(xx, j) == 1) {
                     return false;

@@ -152,9 +152,9 @@ namespace com.alrania.engine.gameobject {
                         continue;
                     }
                     tmpV.set(tmpPos, position);
-                    float a = tmpV.size();
-                    if (a < distance) {
-                        distance = a;
+                    float objectDistance = tmpV.size();
+                    if (objectDistance < distance) {
+                        distance = objectDistance;
                         tmpGo = gameObjects[i];
                     }
                 }

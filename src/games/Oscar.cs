@@ -162,7 +162,7 @@ namespace com.alrania.engine.games
 			UNHANDLED = 0, NO=1, YES=2;
 		
 		private int
-			goodEndingDownCounting = 0, failedToBuyGame=0;
+			goodEndingCounter = 0, failedToBuyGame=0;
 		
 		private bool
 			clearWindow, 
@@ -185,7 +185,7 @@ namespace com.alrania.engine.games
 			this.pressStartText = pressStartText;
 			this.usePressStartScreen = usePressStartScreen;
 			
-			this.eventTextHandler = new EventTextHandler (14, EVENT_HOMING);
+			this.eventTextHandler = new EventTextHandler (14, 10);
 			eventTextHandler.addText (EVENT_POWERUP, "power!");
 			eventTextHandler.addText (EVENT_SCORE_1000, "1000");
 			eventTextHandler.addText (EVENT_DASH, "dash!");
@@ -312,8 +312,8 @@ namespace com.alrania.engine.games
 				engine.getScriptCollection());
 			
 			//background and screen
-			int stageIdA = engine.loadAndShowScene ("intro.s2d", true);
-			mapWidth = engine.background.getMap(stageIdA).getWidth();
+			int sceneIndex = engine.loadAndShowScene ("intro.s2d", true);
+			mapWidth = engine.background.getMap(sceneIndex).getWidth();
 			screenWidth = engine.background.screenWidthInTiles * engine.background.getMap(0).getTileWidth();
 			
 			// make a transition black image
@@ -525,8 +525,8 @@ namespace com.alrania.engine.games
 
 		private void backToMainMenu (Engine engine, bool showHiscoreList)
 		{
-		    int stageIdA = engine.loadAndShowScene ("intro.s2d", true);
-			mapWidth = engine.background.getMap(stageIdA).getWidth();
+		    int sceneIndex = engine.loadAndShowScene ("intro.s2d", true);
+			mapWidth = engine.background.getMap(sceneIndex).getWidth();
 			screenWidth = engine.background.screenWidthInTiles * engine.background.getMap(0).getTileWidth();
 			
 			windowsFocusGroupCollection.focusFirst();
@@ -766,9 +766,9 @@ namespace com.alrania.engine.games
 				}
 				
 				gameObject2.movement.angle = 180;
-				goodEndingDownCounting ++;
+				goodEndingCounter ++;
 				
-				if (goodEndingDownCounting == 200)
+				if (goodEndingCounter == 200)
 				{
 					engine.windowCollection.showWindow ("good_ending", true);
 				}
@@ -810,12 +810,11 @@ namespace com.alrania.engine.games
 			
 			if (bossMeter!=null)
 			{
-				// Integer arithmetic runs left to right: energy is scaled to 0..100, divided by
-				// EVENT_HOMING (10) and then 1 is added. With a max of 400 and 200 left,
-				// 100*200/400 = 50, 50/10 = 5, and 5+1 gives 6 of 10 segments. The bar never shows
-				// fewer than one segment while the meter is set. EVENT_HOMING is used here as the
-				// segment count.
-				player1.drawBar (engine, 88, 22, 75, 100*bossMeter.energy/bossMeterEnergyMax/EVENT_HOMING+1, EVENT_HOMING);
+				// Integer arithmetic runs left to right: energy is scaled to 0..100, divided by 10
+				// and then 1 is added. With a max of 400 and 200 left, 100*200/400 = 50, 50/10 = 5,
+				// and 5+1 gives 6 of 10 segments. The bar never shows fewer than one segment while
+				// the meter is set.
+				player1.drawBar (engine, 88, 22, 75, 100*bossMeter.energy/bossMeterEnergyMax/10+1, 10);
 			}
 		}
 		
@@ -1032,7 +1031,7 @@ namespace com.alrania.engine.games
             if (stage == STAGE_ONE_A)
 			{
                 skipRightEdgeCheck = false;
-                goodEndingDownCounting = 0;
+                goodEndingCounter = 0;
 			    stageFileName = "tst1a.s2d";
 			    engine.musicCollection.play (musicStage1, true);
 				engine.windowCollection.showWindow ("stage_get_ready_1a", true);
@@ -1098,8 +1097,8 @@ namespace com.alrania.engine.games
 			// clear previous game objects
 			engine.gameObjectManager.clearAll();
 			
-			int stageIdA = engine.loadAndShowScene (stageFileName, true);
-			mapWidth = engine.background.getMap(stageIdA).getWidth();
+			int sceneIndex = engine.loadAndShowScene (stageFileName, true);
+			mapWidth = engine.background.getMap(sceneIndex).getWidth();
 			screenWidth = engine.background.screenWidthInTiles * engine.background.getMap(1).getTileWidth();
 			
 			if (resetPlayers)

@@ -114,7 +114,7 @@ namespace com.alrania.engine.games {
 		public void update(WindowInputHelper inputAdapter, Engine engine, V2 backgroundPosition, Oscar oscar) {
 			bool fire							= false;
 			bool look							= false;
-			bool codeTree						= true;
+			bool idle						= true;
 			
 			if (isPlayer(mainGubbe)) {
 				mainPodCollection.update(mainGubbe);
@@ -258,7 +258,7 @@ namespace com.alrania.engine.games {
 						mainGubbe.position.x		+= mainCharacterSpeed;
 					} 
 					
-					codeTree						= false;					
+					idle						= false;					
 					
 					if (fire) {				
 						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, 0, 0);	
@@ -283,7 +283,7 @@ namespace com.alrania.engine.games {
 						mainGubbe.position.x		-= mainCharacterSpeed;
 					} 
 					
-					codeTree						= false;					
+					idle						= false;					
 
 					if (fire) {				
 						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, 0, 0);	
@@ -307,20 +307,20 @@ namespace com.alrania.engine.games {
 				if (look && mainGubbe.gravityRunner.isStanding()) {
 					if (inputAdapter.isPressedUnrepeated(WindowInputHelper.UP)) {
 						mainGubbe.gravityRunner.drop(mainGubbe, 8);
-						codeTree				= false;					
+						idle				= false;					
 					} else if (fire) {
 						mainGubbe.animationRunnerVariables.setAnimation(7, 0);
-						codeTree				= false;					
+						idle				= false;					
 					} else {
 						mainGubbe.animationRunnerVariables.setAnimationStartOrAtEnd(3, 1, 7);					
-						codeTree				= false;					
+						idle				= false;					
 					}									
 				} else if (inputAdapter.isPressed(WindowInputHelper.UP)) {
 					// In the air the jump is renewed each frame while up is held; on the ground it
 					// needs jumpIsOk, so holding up does not jump again on landing.
 					if (!mainGubbe.gravityRunner.isStanding() || mainGubbe.gravityRunner.isStanding() && jumpIsOk) {
 						mainGubbe.gravityRunner.initiateJump(mainGubbe, jumpPowerValues[abilityType == ABILITY_JUMP ? 1 : 0], false);
-						codeTree				= false;											
+						idle				= false;											
 					}
 					jumpIsOk					= false;					
 				
@@ -346,9 +346,9 @@ namespace com.alrania.engine.games {
 				mainGubbe.position.x				= backgroundPosition.x;					
 			}				
 			
-			// codeTree is still true when no branch set an animation, so an idle or firing stand
+			// idle is still true when no branch set an animation, so an idle or firing stand
 			// pose is chosen.
-			if (codeTree && dash == 0) {
+			if (idle && dash == 0) {
 				if (fire) {
 					mainGubbe.animationRunnerVariables.setAnimation(5, 0);
 				} else {		
@@ -820,10 +820,10 @@ namespace com.alrania.engine.games {
 			}	
 	}
 
-		public bool isPlayer(GameObject gameObject1) {
+		public bool isPlayer(GameObject gameObject) {
 			// True only for the current hero object built from the main properties, so stale or
 			// placeholder objects are excluded.
-			if (gameObject1 != null && gameObject1 == mainGubbe && mainProp.name.Equals(gameObject1.propertiesName)) {
+			if (gameObject != null && gameObject == mainGubbe && mainProp.name.Equals(gameObject.propertiesName)) {
 				return true;
 			}
 			return false;
