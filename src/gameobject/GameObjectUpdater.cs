@@ -1,4 +1,5 @@
 using com.alrania.engine.background;
+using com.alrania.engine.gameobject.animation;
 using com.alrania.engine.util;
 
 namespace com.alrania.engine.gameobject {
@@ -41,7 +42,7 @@ namespace com.alrania.engine.gameobject {
                 // Death is handled only once, because collisionActive is cleared on the same pass.
                 if (gameObject.dead || gameObject.energy <= 0) {
                     gameObject.collisionActive = false;
-                    gameObject.animationRunnerVariables.setAnimation(gameObject.deadAnimation, 2);
+                    gameObject.animationRunnerVariables.setAnimation(gameObject.deadAnimation, AnimationRunnerVariables.ONCE_REMOVE);
                     gameObject.scriptHolder.init(gameObject.deadScript);
                     gameObject.dead = true;
                     if (gameObject.lastHitBy == null) {

@@ -1,3 +1,4 @@
+using com.alrania.engine.background;
 using com.alrania.engine.util;
 
 namespace com.alrania.engine.gameobject {
@@ -64,7 +65,7 @@ namespace com.alrania.engine.gameobject {
             lastCollisionIsValid = false;
             // Property 1 is a standable surface and 2 is deadly. Anything else means nothing is
             // underneath.
-            if (impactProperty == 1) {
+            if (impactProperty == Map.STAND_TILE) {
                 float yDiff = gravityRunnerTarget.getYDiff(y);
                 if (state == FALLING) {
                     // A landing counts only within the top 10 units of the surface. Deeper
@@ -97,7 +98,7 @@ namespace com.alrania.engine.gameobject {
                         setFalling(gameObject, true);
                     }
                 }
-            } else if (impactProperty == 2) {
+            } else if (impactProperty == Map.DIE_TILE) {
                 gameObject.dead = true;
             } else {
                 setFalling(gameObject, false);

@@ -1,3 +1,4 @@
+using com.alrania.engine.background;
 using com.alrania.engine.util;
 
 namespace com.alrania.engine.gameobject {
@@ -15,7 +16,7 @@ namespace com.alrania.engine.gameobject {
         }
 
         public int getImpactProperty(float x, float y) {
-            return 1;
+            return Map.STAND_TILE;
         }
 
         public bool setStandingAtBottom(float x, float y) {

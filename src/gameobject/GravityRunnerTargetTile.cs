@@ -34,7 +34,7 @@ namespace com.alrania.engine.gameobject {
 
         private bool isNothingStandableBelow(int xx, int yy, Map map) {
             for (int j = yy + 1; j < map.heightInTiles; j++) {
-                if (map.getTilePropertyForStandingLayer(xx, j) == 1) {
+                if (map.getTilePropertyForStandingLayer(xx, j) == Map.STAND_TILE) {
                     return false;
                 }
             }

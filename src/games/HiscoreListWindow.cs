@@ -50,10 +50,10 @@ namespace com.alrania.engine.games
 				score.add(list.getScore(i));
 				// Selected property 1 or 2 marks a row belonging to a player; those rows get a
 				// pulsing color and a deeper shadow of 3 instead of 1.
-				if (list.getSelectedProperty(i) == 1) {
+				if (list.getSelectedProperty(i) == HiscoreList.PLAYER_1) {
 					color = player0color;
 					shadowOffset = 3;
-				} else if (list.getSelectedProperty(i) == 2) {
+				} else if (list.getSelectedProperty(i) == HiscoreList.PLAYER_2) {
 					color = player1color;
 					shadowOffset = 3;
 				} else { 
@@ -70,7 +70,7 @@ namespace com.alrania.engine.games
 				}
 				// The score is anchored at x+206, so its digits line up on one edge whatever their
 				// count.
-				this.font.drawAnchoredText(x+30+128+48, y, score, shadowOffset, color, Font.WHITE, alpha, 1);
+				this.font.drawAnchoredText(x+30+128+48, y, score, shadowOffset, color, Font.WHITE, alpha, Font.RIGHT);
 				y += 16;
 			}
 		}
@@ -148,7 +148,7 @@ namespace com.alrania.engine.games
 
 		public void gotPressed(WindowButton component, int button, int controllerIndex) {
 			// Only button code 4 returns to the title screen; other buttons are ignored.
-			if (button == 4)
+			if (button == WindowInputHelper.OK)
 				engine.windowCollection.showWindow("title_screen",true);
 		}
 		

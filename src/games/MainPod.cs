@@ -1,6 +1,7 @@
 using System;
 using com.alrania.engine.script;
 using com.alrania.engine.gameobject;
+using com.alrania.engine.gameobject.animation;
 
 namespace com.alrania.engine.games
 {
@@ -45,7 +46,7 @@ namespace com.alrania.engine.games
 		}
 		
 		public void set(Engine engine, string podName, GameObject init, Script script, float x, float y) {
-			mainPod = engine.gameObjectManager.addObject(4, init, script);
+			mainPod = engine.gameObjectManager.addObject(GameObjectManager.NON_INTERACTIVE, init, script);
 			mainPod.animationRunnerVariables.animation = 0;
 			xRelative = x;
 			yRelative = y;
@@ -58,14 +59,14 @@ namespace com.alrania.engine.games
 				return;
 
 			mainPod.mirrored.x = mirror;
-			mainPod.animationRunnerVariables.setAnimation(1, 0);
+			mainPod.animationRunnerVariables.setAnimation(1, AnimationRunnerVariables.LOOP);
 		}
 
 		public void stopFire() {
 			if (!isStillAMainPod())
 				return;
 
-			mainPod.animationRunnerVariables.setAnimation(0, 0);
+			mainPod.animationRunnerVariables.setAnimation(0, AnimationRunnerVariables.LOOP);
 		}
 
 		public void deActivate() {

@@ -15,7 +15,7 @@ namespace com.alrania.engine.games
 				engine.windowCollection.showWindow("stage_complete_3_stars", true);
 			
 			// Stage 3 additionally shows whether all six gold stars were collected.
-			if (oscar.stage == 3)
+			if (oscar.stage == Oscar.STAGE_ONE_D)
 			{
 				if (oscar.numberOfGoldStars == 6)
 					engine.windowCollection.showWindow("stage_complete_all_gold_stars", true);
@@ -25,7 +25,7 @@ namespace com.alrania.engine.games
 			
 			// Starts the transition countdown at 360 and plays the closing music once, without
 			// looping.
-			oscar.stageTransitionCounter = 360;
+			oscar.stageTransitionCounter = Oscar.STAGE_TRANSITION_COUNTER_MAXC;
 			engine.musicCollection.play(oscar.musicGain, false);
 		}
 	}

@@ -208,11 +208,11 @@ namespace com.alrania.engine.games
 		
 		private void setDefaultHiscoreList()
 		{
-			hiscoreList.add(200000, "vortex", 1);
-			hiscoreList.add(100000, "nova", 2);
-			hiscoreList.add(50000, "comet", 0);
-			hiscoreList.add(20000, "blaze", 0);
-			hiscoreList.add(1000, "drift", 0);
+			hiscoreList.add(200000, "vortex", HiscoreList.PLAYER_1);
+			hiscoreList.add(100000, "nova", HiscoreList.PLAYER_2);
+			hiscoreList.add(50000, "comet", HiscoreList.NONE);
+			hiscoreList.add(20000, "blaze", HiscoreList.NONE);
+			hiscoreList.add(1000, "drift", HiscoreList.NONE);
 		}
 		
 		public void mainCharacterUpdate (int playerIndex, WindowInputHelper inputAdapter, Engine engine)
@@ -222,28 +222,28 @@ namespace com.alrania.engine.games
 				// Pressing start joins an inactive player with 180 frames of invulnerability.
 				// Clearing the unrepeat flag stops the same press from also opening the pause menu
 				// below.
-				if (!player1.active && inputAdapter.isPressedUnrepeated(6))
+				if (!player1.active && inputAdapter.isPressedUnrepeated(WindowInputHelper.START))
 				{
 				    player1.active = true;
 					player1.createAndAddMainCharacter (engine, backgroundPosition);
-					player1.undeadFlashingCounter = 180;
-					inputAdapter.buttonUnrepeat[6] = false;
+					player1.undeadFlashingCounter = Player.DEAD_FLASH_COUNTER;
+					inputAdapter.buttonUnrepeat[WindowInputHelper.START] = false;
 				}
 				else player1.update (inputAdapter, engine, backgroundPosition, this);
 			}
 			else if (playerIndex == 1)
 			{
-				if (!player2.active && inputAdapter.isPressedUnrepeated(6))
+				if (!player2.active && inputAdapter.isPressedUnrepeated(WindowInputHelper.START))
 				{
 				    player2.active = true;
 					player2.createAndAddMainCharacter (engine, backgroundPosition);
-					player2.undeadFlashingCounter = 180;
-					inputAdapter.buttonUnrepeat[6] = false;
+					player2.undeadFlashingCounter = Player.DEAD_FLASH_COUNTER;
+					inputAdapter.buttonUnrepeat[WindowInputHelper.START] = false;
 				}
 				else player2.update (inputAdapter, engine, backgroundPosition, this);
 			}
 
-			if (inputAdapter.isPressedUnrepeated(6))
+			if (inputAdapter.isPressedUnrepeated(WindowInputHelper.START))
 			{
 			    engine.windowCollection.showWindow ("pause_menu", true);
 			}
@@ -369,8 +369,8 @@ namespace com.alrania.engine.games
 			if (!startPressed) 
 			{
 				if (!usePressStartScreen 
-				    || inputAdapters[0].isPressedUnrepeated(6)
-				    || inputAdapters[1].isPressedUnrepeated(6))
+				    || inputAdapters[0].isPressedUnrepeated(WindowInputHelper.START)
+				    || inputAdapters[1].isPressedUnrepeated(WindowInputHelper.START))
 				{
 			        engine.windowCollection.showWindow ("title_screen", true);
 				    startPressed = true;
@@ -379,8 +379,8 @@ namespace com.alrania.engine.games
 				return false;
 			}
 
-			if ((inputAdapters[0].isPressedUnrepeated(7)
-			     || inputAdapters[1].isPressedUnrepeated(7)))
+			if ((inputAdapters[0].isPressedUnrepeated(WindowInputHelper.BACK)
+			     || inputAdapters[1].isPressedUnrepeated(WindowInputHelper.BACK)))
 			{
 				if (!engine.windowCollection.isWindowShown()) 
 				{
@@ -555,17 +555,17 @@ namespace com.alrania.engine.games
 		{
 			if ("grenade_1.g2d".Equals (gameObject.propertiesName))
 			{
-				if (player1.currentSecondaryWeapon == 1)
+				if (player1.currentSecondaryWeapon == Player.LASER)
 				{
 					laser.setPositionAndDirection (gameObject);
 					return laser;
 				}
-				else if (player1.currentSecondaryWeapon == 3)
+				else if (player1.currentSecondaryWeapon == Player.ROCKET)
 				{
 					rocket.setPositionAndDirection (gameObject);
 					return rocket;
 				}
-				else if (player1.currentSecondaryWeapon == 2)
+				else if (player1.currentSecondaryWeapon == Player.HOMING)
 				{
 					homing.setPositionAndDirection (gameObject);
 					return homing;
@@ -574,17 +574,17 @@ namespace com.alrania.engine.games
 			
 			if ("grenade_2.g2d".Equals (gameObject.propertiesName))
 			{
-				if (player2.currentSecondaryWeapon == 1)
+				if (player2.currentSecondaryWeapon == Player.LASER)
 				{
 					laser2.setPositionAndDirection (gameObject);
 					return laser2;
 				}
-				else if (player2.currentSecondaryWeapon == 3)
+				else if (player2.currentSecondaryWeapon == Player.ROCKET)
 				{
 					rocket2.setPositionAndDirection (gameObject);
 					return rocket2;
 				}
-				else if (player2.currentSecondaryWeapon == 2)
+				else if (player2.currentSecondaryWeapon == Player.HOMING)
 				{
 					homing2.setPositionAndDirection (gameObject);
 					return homing2;
@@ -665,7 +665,7 @@ namespace com.alrania.engine.games
 			// fired.
 			if (playMainFireSoundThisFrame == 0 )
 			{
-				mainFireSound.play (50, false);
+				mainFireSound.play (Constants.SOUND_VOLUME, false);
 				playMainFireSoundThisFrame = 5;
 			}
 		}
@@ -701,7 +701,7 @@ namespace com.alrania.engine.games
 			if (player1.isPlayer (go) && player1.dead == 0) player1.makeDead (explosionSound);
 			else if (player2.isPlayer (go) && player2.dead == 0) player2.makeDead (explosionSound);
 
-			if (go.objectType == 0 && go.score >= 5000)
+			if (go.objectType == GameObjectManager.ENEMY && go.score >= 5000)
 			{
 				this.eventTextHandler.activate (engine, go.position.x - backgroundPosition.x, go.position.y - backgroundPosition.y - 16, go.score);
 			}
@@ -789,9 +789,9 @@ namespace com.alrania.engine.games
 			// stars
 			int x = 152, y = 12;
 			
-			if (this.stage == 3 || this.stage >= 5)
+			if (this.stage == STAGE_ONE_D || this.stage >= BONUS_STAGE_A)
 				drawGoldStars (engine, x-24, y, this.numberOfGoldStars);
-			else if (this.stage != 4)
+			else if (this.stage != ENDING)
 				drawStars (engine, x, y, this.numberOfStars);
 			
 			// player1

@@ -1,6 +1,7 @@
 using System;
 using com.alrania.engine.script;
 using com.alrania.engine.gameobject;
+using com.alrania.engine.gameobject.animation;
 using com.alrania.engine.util;
 using com.alrania.engine.windowsystem;
 using Microsoft.Xna.Framework;
@@ -261,9 +262,9 @@ namespace com.alrania.engine.games {
 					idle						= false;					
 					
 					if (fire) {				
-						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, 0, 0);	
+						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, AnimationRunnerVariables.LOOP, 0);	
 					} else if (mainGubbe.gravityRunner.isStanding()) {
-						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(0, 0, 6);				
+						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(0, AnimationRunnerVariables.LOOP, 6);				
 					}						
 				}
 			} else if (inputAdapter.isPressed(WindowInputHelper.LEFT) && dash == 0) {
@@ -286,9 +287,9 @@ namespace com.alrania.engine.games {
 					idle						= false;					
 
 					if (fire) {				
-						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, 0, 0);	
+						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(6, AnimationRunnerVariables.LOOP, 0);	
 					} else if (mainGubbe.gravityRunner.isStanding()) {
-						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(0, 0, 6);				
+						mainGubbe.animationRunnerVariables.setAnimationKeepFrame(0, AnimationRunnerVariables.LOOP, 6);				
 					}						
 				}
 			}
@@ -309,10 +310,10 @@ namespace com.alrania.engine.games {
 						mainGubbe.gravityRunner.drop(mainGubbe, 8);
 						idle				= false;					
 					} else if (fire) {
-						mainGubbe.animationRunnerVariables.setAnimation(7, 0);
+						mainGubbe.animationRunnerVariables.setAnimation(7, AnimationRunnerVariables.LOOP);
 						idle				= false;					
 					} else {
-						mainGubbe.animationRunnerVariables.setAnimationStartOrAtEnd(3, 1, 7);					
+						mainGubbe.animationRunnerVariables.setAnimationStartOrAtEnd(3, AnimationRunnerVariables.ONCE_STAND, 7);					
 						idle				= false;					
 					}									
 				} else if (inputAdapter.isPressed(WindowInputHelper.UP)) {
@@ -325,7 +326,7 @@ namespace com.alrania.engine.games {
 					jumpIsOk					= false;					
 				
 					if (fire) {
-						mainGubbe.animationRunnerVariables.setAnimation(6, 0, 6);
+						mainGubbe.animationRunnerVariables.setAnimation(6, AnimationRunnerVariables.LOOP, 6);
 					}				
 				} else {
 					if (mainGubbe.gravityRunner.isStanding()) {
@@ -350,9 +351,9 @@ namespace com.alrania.engine.games {
 			// pose is chosen.
 			if (idle && dash == 0) {
 				if (fire) {
-					mainGubbe.animationRunnerVariables.setAnimation(5, 0);
+					mainGubbe.animationRunnerVariables.setAnimation(5, AnimationRunnerVariables.LOOP);
 				} else {		
-					mainGubbe.animationRunnerVariables.setAnimation(4, 0);
+					mainGubbe.animationRunnerVariables.setAnimation(4, AnimationRunnerVariables.LOOP);
 				}									
 			}
 

@@ -92,12 +92,12 @@ namespace com.alrania.engine.scene
                 GameObjectProperties properties;
                 GameObjectInit init = new GameObjectInit();
                 String propertiesName = ins.readString();
-                // Type 1 builds properties with type 4 around an animation; other types load a
+                // Type 1 builds non-interactive properties around an animation; other types load a
                 // shared properties file.
                 if (type == 1)
                 {
                     properties = new GameObjectProperties();
-                    properties.type = 4;
+                    properties.type = GameObjectManager.NON_INTERACTIVE;
                     properties.animatedObject = animatedObjects.add(propertiesName);
                 }
                 else

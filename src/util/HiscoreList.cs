@@ -72,7 +72,7 @@ namespace com.alrania.engine.util
 		
 		public void clearSelectedProperties () {
 			for (int a = 0; a < capacity; a ++) {
-				list[a].selectedProperty = 0;
+				list[a].selectedProperty = NONE;
 			}
 		}
 		

@@ -47,7 +47,7 @@ namespace com.alrania.engine.windowsystem
                     return i;
                 }
             }
-            return -1;
+            return NONE;
         }
 
         public bool isPressedUnrepeated(int buttonName)

@@ -9,7 +9,7 @@ namespace com.alrania.engine.gameobject.animation.interpolations
 		private InterpolationType [] interpolations = new InterpolationType [6];
 				
 		public InterpolationCollection () {
-			interpolations [0] = new LinearInterpolation();
+			interpolations [InterpolationTypeTypes.LINEAR] = new LinearInterpolation();
 			interpolations [InterpolationTypeTypes.OVERSHOOT] = new OvershootInterpolation();
 			interpolations [InterpolationTypeTypes.OVERSHOOT_MAX] = new MaximumOvershootInterpolation();
 			interpolations [InterpolationTypeTypes.EASE_OUT] = new EaseOutInterpolation();
