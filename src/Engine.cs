@@ -174,7 +174,7 @@ namespace com.alrania.engine
         public FontCollection getFontCollection() {
             return this.fontCollection;
         }
-        public com.alrania.engine.scene.Scene getScene() {
+        public Scene getScene() {
             return scenes[currentScene];
         }
         public void quit() {

@@ -318,7 +318,7 @@ namespace GameEngine2D {
 			GamePadState gamePadState;
 			GamePadCapabilities capabilities = GamePad.GetCapabilities(playerIndex);
 			// Guitar controllers are ignored entirely: they get no input and no vibration.
-			if (capabilities.GamePadType == GamePadType.Guitar || GamePad.GetCapabilities(playerIndex).GamePadType == GamePadType.AlternateGuitar) {
+			if (capabilities.GamePadType == GamePadType.Guitar || capabilities.GamePadType == GamePadType.AlternateGuitar) {
 				return;
 			}
 

@@ -19,9 +19,9 @@ namespace com.alrania.engine.background
 		
 		private EngineCallback engineCallback;
 		
-		private Map[] maps = new Map[BackgroundMapCollection.MAX_NUM_MAPS];
+		private Map[] maps = new Map[MAX_NUM_MAPS];
 	
-		private Image2D[] tileSets = new Image2D[BackgroundMapCollection.MAX_NUM_TILESETS];
+		private Image2D[] tileSets = new Image2D[MAX_NUM_TILESETS];
 	
 		public BackgroundMapCollection(EngineCallback engineCallback, AdapterCollection adapterCollection, int screenWidthInTiles, int screenHeightInTiles)
 		{

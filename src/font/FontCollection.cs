@@ -26,8 +26,7 @@ namespace com.alrania.engine.font
                 }
             }
             Image2D image = image2dFactory.create("fonts/" + name);
-            Font newFont = new Font(image, name);
-            fonts[index] = newFont;
+            fonts[index] = new Font(image, name);
             fontNames[index] = name;
             index++;
             return fonts[index - 1];

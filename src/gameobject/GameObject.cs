@@ -37,15 +37,15 @@ namespace com.alrania.engine.gameobject {
 		public GameObject [] children;		
 		public RelativeType relative;
 		public Aim aim;		
-		public com.alrania.engine.script.ScriptHolder scriptHolder;
-		public com.alrania.engine.gameobject.animation.AnimatedObject animatedObject;
+		public ScriptHolder scriptHolder;
+		public AnimatedObject animatedObject;
 		public AnimationRunnerVariables animationRunnerVariables;
 		public int autoClipCounter;
 		public bool dead;
 		public bool hit;
 		public GameObject lastHitBy;
 		public int deadAnimation;
-		public com.alrania.engine.script.Script deadScript;		
+		public Script deadScript;		
 		public string propertiesName;
 		public float alpha;
 		public float r;
@@ -59,7 +59,7 @@ namespace com.alrania.engine.gameobject {
 		private V2 tmpColPos = new V2();
 		
 		public GameObject () {
-			scriptHolder = new com.alrania.engine.script.ScriptHolder();
+			scriptHolder = new ScriptHolder();
 			// Every reference field is allocated once here, so later init and clear calls copy
 			// values in place rather than replacing objects.
 			create();
@@ -94,7 +94,7 @@ namespace com.alrania.engine.gameobject {
 			score = properties.score;
 			collisionWith = properties.collidesWith;
 			// Only spriteCollisionType 3 turns collision on.
-			collisionActive = (properties.spriteCollisionType == 3) ? true : false;
+			collisionActive = properties.spriteCollisionType == 3;
 			collisionAreas = properties.collisionAreas;
 			collisionStandable = properties.elevator;
 			gravityRunner.active = properties.gravity;

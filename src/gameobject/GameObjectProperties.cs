@@ -107,12 +107,12 @@ namespace com.alrania.engine.gameobject {
             impactAction = s.readInt();
 
             //	20	number of collision areas	int	
-            int tmp = s.readInt();
+            int numCollisionAreas = s.readInt();
             // A count of zero gives an empty array, not null.
-            collisionAreas = new CollisionArea[tmp];
+            collisionAreas = new CollisionArea[numCollisionAreas];
 
             //	21	entire below data structure is repeated to form this array	
-            for (int i = 0; i < tmp; i++) {
+            for (int i = 0; i < numCollisionAreas; i++) {
                 collisionAreas[i] = new CollisionArea();
                 //	1	active	int
                 collisionAreas[i].active = s.readInt() == 1;

@@ -11,8 +11,7 @@ namespace com.alrania.engine.gameobject {
     public class GravityRunnerTargetObject : GravityRunnerTarget {
 
         public float getYDiff(float y) {
-            float by = CollisionArea.tmp1.ey0;
-            return (y - by - 1);
+            return y - CollisionArea.tmp1.ey0 - 1;
         }
 
         public int getImpactProperty(float x, float y) {

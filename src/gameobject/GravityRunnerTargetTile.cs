@@ -12,15 +12,10 @@ namespace com.alrania.engine.gameobject {
         }
 
         public bool setStandingAtBottom(float x, float y) {
-            int ix;
-            int iy;
-
             // Positions are converted to tile indices by truncating. For example, x 47 with tile
             // width 16 gives column 2.
-            float a = x / map.tileWidth;
-            float b = y / map.tileHeight;
-            ix = (int)a;
-            iy = (int)b;
+            int ix = (int)(x / map.tileWidth);
+            int iy = (int)(y / map.tileHeight);
             // The bottom row counts, and so does a column that has only non-standable tiles below
             // it. In either case a drop is blocked.
             if (iy == map.heightInTiles - 1) {
@@ -42,20 +37,14 @@ namespace com.alrania.engine.gameobject {
         }
 
         public int getImpactProperty(float x, float y) {
-            int ix;
-            int iy;
-
-            float a = x / map.tileWidth;
-            float b = y / map.tileHeight;
-            ix = (int)a;
-            iy = (int)b;
+            int ix = (int)(x / map.tileWidth);
+            int iy = (int)(y / map.tileHeight);
             return map.getTilePropertyFor(map.standingLayer, ix, iy);
         }
 
         public float getYDiff(float y) {
-            float b = y / map.tileHeight;
             // The distance from the top of the tile, for example y 50 with tile height 16 gives 2.
-            return (y - (((int)b) * map.tileHeight));
+            return y - (int)(y / map.tileHeight) * map.tileHeight;
         }
     }
 

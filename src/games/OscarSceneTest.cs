@@ -42,10 +42,7 @@ namespace com.alrania.engine.games {
 		}
 
 		public bool frameUpdate (Engine engine, WindowInputHelper[] inputAdapters) {
-			// Both values are computed and discarded; returning true keeps the frame loop going.
-			int width 		= engine.background.getMap(0).getWidth();		
-			int mapWidth	= engine.background.screenWidthInTiles * engine.background.getMap(0).getTileWidth();
-		
+			// Returning true keeps the frame loop going.
 			return true;
 		}
 		

@@ -108,8 +108,8 @@ namespace com.alrania.engine.scene
                 properties.name = propertiesName;
                 init.gameObjectProperties = properties;
                 // Only the value 1 counts as true; any other value gives false.
-                init.mirroredX = ins.readInt() == 1 ? true : false;
-                init.mirroredY = ins.readInt() == 1 ? true : false;
+                init.mirroredX = ins.readInt() == 1;
+                init.mirroredY = ins.readInt() == 1;
                 init.scriptFilename = ins.readString();
                 // The collection caches scripts by name, so placements with the same script share
                 // one instance.
@@ -124,7 +124,7 @@ namespace com.alrania.engine.scene
                 init.speed = ins.readFloat();
                 init.rotation = ins.readFloat();
                 init.animation = ins.readInt();
-                init.relativeToScreen = ins.readInt() == 1 ? true : false;
+                init.relativeToScreen = ins.readInt() == 1;
                 init.extraInteger = ins.readInt();
                 gameObjectInits[i] = init;
             }

@@ -65,10 +65,10 @@ namespace com.alrania.engine.script
         /// </summary>
         private ValueInterface getValue(String row)
         {
-            int index = com.alrania.engine.adapters.StaticHolder.StringFunctions.getLastIndexOf(" ", row);
+            int index = StaticHolder.StringFunctions.getLastIndexOf(" ", row);
             if (index != -1)
             {
-                String valueText = com.alrania.engine.adapters.StaticHolder.StringFunctions.getSubstring(index, row);
+                String valueText = StaticHolder.StringFunctions.getSubstring(index, row);
                 float f = resources.parseFloatFromString(valueText);
                 if (!resources.wasParseError())
                 {
@@ -76,12 +76,12 @@ namespace com.alrania.engine.script
                 }
             }
             String propertyName = row;
-            if (com.alrania.engine.adapters.StaticHolder.StringFunctions.split(propertyName, " ").Length != 3)
+            if (StaticHolder.StringFunctions.split(propertyName, " ").Length != 3)
             {
                 // Lines that are neither numeric nor three words get the constant -1.
                 return new Value(-1);
             }
-            propertyName = com.alrania.engine.adapters.StaticHolder.StringFunctions.split(propertyName, " ")[2];
+            propertyName = StaticHolder.StringFunctions.split(propertyName, " ")[2];
             ValueAsProperty valueAsProperty = new ValueAsProperty(new Property(propertyName, new Value(0)));
             return valueAsProperty;
         }
@@ -93,13 +93,13 @@ namespace com.alrania.engine.script
         private Property getProperty(String row, ValueInterface value)
         {
             String propertyName;
-            String[] rows = com.alrania.engine.adapters.StaticHolder.StringFunctions.split(row, " ");
+            String[] rows = StaticHolder.StringFunctions.split(row, " ");
             for (int i = 0; i < Property.properties.Length; i++)
             {
-                if (com.alrania.engine.adapters.StaticHolder.StringFunctions.contains(row, Property.properties[i]) && rows.Length == 3)
+                if (StaticHolder.StringFunctions.contains(row, Property.properties[i]) && rows.Length == 3)
                 {
-                    propertyName = com.alrania.engine.adapters.StaticHolder.StringFunctions.split(row, " ")[1];
-                    if (com.alrania.engine.adapters.StaticHolder.StringFunctions.contains(propertyName, Property.properties[i]))
+                    propertyName = StaticHolder.StringFunctions.split(row, " ")[1];
+                    if (StaticHolder.StringFunctions.contains(propertyName, Property.properties[i]))
                     {
                         return new Property(Property.properties[i], value);
                     }
@@ -117,7 +117,7 @@ namespace com.alrania.engine.script
         {
             for (int i = 0; i < scriptCommands.Length; i++)
             {
-                if (com.alrania.engine.adapters.StaticHolder.StringFunctions.contains(row, scriptCommands[i].commandName))
+                if (StaticHolder.StringFunctions.contains(row, scriptCommands[i].commandName))
                 {
                     return scriptCommands[i].command;
                 }

@@ -70,9 +70,7 @@ namespace com.alrania.engine.util
 			tmp1.createExtremes();
 			tmp2.createExtremes();
 			
-			isCollision = tmp1.overlaps(tmp2);
-			
-			return isCollision;
+			return tmp1.overlaps(tmp2);
 		}
 
 		public float getPosX()

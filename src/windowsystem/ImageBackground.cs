@@ -26,8 +26,8 @@ namespace com.alrania.engine.windowsystem
         {
             // Scale factors stretch the source image to the requested box, e.g. a 200 px wide
             // image in a 400 px box gives sx 2.0.
-            this.sx = (float)w / (float)width;
-            this.sy = (float)h / (float)height;
+            this.sx = (float)w / width;
+            this.sy = (float)h / height;
 
             // The final alpha is the caller's fade times this background's own alpha, so a 0.5
             // background never exceeds half opacity.

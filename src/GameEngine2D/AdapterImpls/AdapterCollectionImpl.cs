@@ -25,7 +25,7 @@ namespace GameEngine2D.AdapterImpls
 			this.inputAdapter = inputAdapter;
 			math = new MathAdapterImpl();
 			stringFunctions = new StringFunctionAdapterImpl();
-			resources = new AdapterImpls.ResourcesImpl(game);
+			resources = new ResourcesImpl(game);
 		}
 	
 

@@ -59,7 +59,7 @@ namespace GameEngine2D.AdapterImpls
 			
 			// The column count comes from the first data line only. A shorter later row throws,
 			// and extra fields are ignored; a file with no data lines throws here.
-			int rowlength = getRowLength((string)list[0]);
+			int rowlength = getRowLength(list[0]);
 			
 			int numRows = list.Count;
 			
@@ -72,7 +72,7 @@ namespace GameEngine2D.AdapterImpls
 			//read row by row
 			for (int row = 0; row < numRows; row++)
 				{
-					string nonTrimmedString = ((string)list[row]).Trim();
+					string nonTrimmedString = list[row].Trim();
 					string[] rowEntries = nonTrimmedString.Split(new char[] {','});
 					
 					for (int index = 0; index < rowlength; index++)
@@ -169,7 +169,7 @@ namespace GameEngine2D.AdapterImpls
 			//read row by row
 			for (int row = 0; row < numRows; row++)
 				{
-					dataArray[row] = (string)list[row];
+					dataArray[row] = list[row];
 				}
 			file.Close();
 			return dataArray;
@@ -215,7 +215,7 @@ namespace GameEngine2D.AdapterImpls
 		/// The file holds two lines per entry, tag and then score, in array order. Any failure
 		/// returns false.
 		/// </summary>
-		public bool saveHiscores (com.alrania.engine.util.HiscoreEntry[] entries, string filename)
+		public bool saveHiscores (HiscoreEntry[] entries, string filename)
 		{
 			try {
 			

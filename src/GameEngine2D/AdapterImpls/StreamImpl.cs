@@ -18,14 +18,8 @@ namespace GameEngine2D.AdapterImpls
 			
 			Console.WriteLine ("StreamImpl: {0} ", filename);
 			
-			try {
-				
-				
 			file = new StreamReader("Content/resources/" + filename);
 			baseStream = new BinaryReader(file.BaseStream);
-			} catch (Exception e) {
-				throw;
-			}
 		}
 	
 		public unsafe int readInt()
@@ -39,10 +33,8 @@ namespace GameEngine2D.AdapterImpls
 			
 			// Big-endian: bytes 00 00 01 02 give 258. ReadByte throws at end of stream, so a short
 			// file fails here.
-			int val =(val4 | (val3 << 8) |
+			return (val4 | (val3 << 8) |
 				(val2 << 16) | (val1 << 24));
-			
-			return val;
 		}
 	
 		public unsafe float readFloat()
@@ -76,8 +68,7 @@ namespace GameEngine2D.AdapterImpls
 			{
 				array[i] = (char) baseStream.ReadByte();
 			}
-			string str = new string(array);
-			return str;
+			return new string(array);
 		}
 
 		public void close()

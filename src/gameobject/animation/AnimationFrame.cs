@@ -39,8 +39,7 @@ namespace com.alrania.engine.gameobject.animation
                 // Blend amount is time since this frame over the gap to the next, e.g. frames at
                 // 100 and 300 with total 200 give 100 of 200.
                 int pair_difference = destinationFrame.time - time;
-                int time_since_prev = totalTime - time;
-                frameInterpolator.animateJoint(viewJoint, rootJoint, destinationFrame.rootJoint, time_since_prev, pair_difference);
+                frameInterpolator.animateJoint(viewJoint, rootJoint, destinationFrame.rootJoint, timeSinceFrame, pair_difference);
             }
             // Mirroring is applied after interpolation, on the blended pose.
             if(mirrored.x != 1.0f) {

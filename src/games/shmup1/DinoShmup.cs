@@ -34,12 +34,12 @@ namespace com.alrania.engine.games.shmup1
         {
 
         }
-        public void gotFocused(com.alrania.engine.windowsystem.WindowComponent component)
+        public void gotFocused(WindowComponent component)
         {
 
         }
 
-        public void gotPressed(com.alrania.engine.windowsystem.WindowButton component, int button, int controllerIndex)
+        public void gotPressed(WindowButton component, int button, int controllerIndex)
         {
 
         }
@@ -49,7 +49,7 @@ namespace com.alrania.engine.games.shmup1
 
         }
 
-        public void createWindows(com.alrania.engine.windowsystem.WindowCollection windowCollection, Engine engine)
+        public void createWindows(WindowCollection windowCollection, Engine engine)
         {
             // Nothing
 

@@ -37,7 +37,7 @@ namespace com.alrania.engine.script.util
 		public bool isBooleanValue(GameObject gameObject, ScriptRunner scriptRunner)
 		{
 			// Any nonzero value counts as true, including 0.5 and -1.
-			return floatValue != 0 ? true : false;
+			return floatValue != 0;
 		}
 
 		public void setBooleanValue(bool booleanValue)

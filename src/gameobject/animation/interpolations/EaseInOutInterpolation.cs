@@ -9,7 +9,7 @@ namespace com.alrania.engine.gameobject.animation.interpolations
 	/// </summary>
 	public class EaseInOutInterpolation : InterpolationType {
 		public float getMultiplier (int timeIntoFrame, int totalFrameTime) {	
-			float radians = (float)timeIntoFrame / (float)totalFrameTime * (float)StaticHolder.Math.getPI();
+			float radians = (float)timeIntoFrame / totalFrameTime * (float)StaticHolder.Math.getPI();
 			float degrees = StaticHolder.Math.getDegreesOfRadians(radians);
 			return -0.5f * (StaticHolder.Math.cos(degrees) - 1);
       

@@ -9,7 +9,7 @@ namespace com.alrania.engine.gameobject.animation.interpolations
 	/// </summary>
 	public class EaseOutInterpolation : InterpolationType {
 		public float getMultiplier (int timeIntoFrame, int totalFrameTime) {	
-		float radians = (float)timeIntoFrame / (float)totalFrameTime * (float)(StaticHolder.Math.getPI() / 2);
+		float radians = (float)timeIntoFrame / totalFrameTime * (float)(StaticHolder.Math.getPI() / 2);
 			float degrees = StaticHolder.Math.getDegreesOfRadians(radians);
       return StaticHolder.Math.sin(degrees);
 		}

@@ -5,7 +5,7 @@ namespace com.alrania.engine.gameobject.animation.interpolations
 	/// </summary>
 	public class LinearInterpolation : InterpolationType {		
 		public float getMultiplier (int timeIntoFrame, int totalFrameTime) {		
-			return (float)(timeIntoFrame) / (float)(totalFrameTime);
+			return (float)timeIntoFrame / totalFrameTime;
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace com.alrania.engine.gameobject.animation.interpolations
 			
 			// Maps the segment onto 0 to 4 time units. At the end e^-4 ≈ 0.018, so the value has
 			// not quite settled at 1.
-			float time = (float)(timeIntoFrame) / (float)(totalFrameTime) * 4;
+			float time = (float)timeIntoFrame / totalFrameTime * 4;
 			return 1-(StaticHolder.Math.e(-damping * time) * (StaticHolder.Math.cos(StaticHolder.Math.getDegreesOfRadians(dampedFrequency * time)) + dampingRatio * StaticHolder.Math.sin(StaticHolder.Math.getDegreesOfRadians(dampedFrequency * time))));
 		}
 	}
