@@ -156,7 +156,7 @@ namespace GameEngine2D {
 
 			// Image2DImpl draws through these static references, so they must be set before the
 			// engine draws anything.
-			Image2DImpl.gd = GraphicsDevice;
+			Image2DImpl.graphicsDevice = GraphicsDevice;
 			Image2DImpl.SpriteBatch = spriteBatch;
 
 			tempScreen = new RenderTarget2D(GraphicsDevice,

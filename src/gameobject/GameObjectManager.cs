@@ -122,12 +122,12 @@ namespace com.alrania.engine.gameobject {
             }
         }
 
-        public RunningGameObjectCollection getRunningObjects(int array) {
-            return runningGameObjects[array];
+        public RunningGameObjectCollection getRunningObjects(int objectType) {
+            return runningGameObjects[objectType];
         }
 
-        public void smartBomb(int hits, int objectArray, GameObject gameObject) {
-            runningGameObjects[objectArray].smartBomb(hits, gameObject);
+        public void smartBomb(int hits, int objectType, GameObject gameObject) {
+            runningGameObjects[objectType].smartBomb(hits, gameObject);
         }
 
         public Engine getEngine() {

@@ -18,7 +18,7 @@ namespace com.alrania.engine.games
 		private Font font;
 		private bool visible = false;
 		private EngineColor color;
-		private WindowButton wb;
+		private WindowButton backButton;
 		private Engine engine;
 		private int shadowOffset;
 		private float dir = 0.02f;
@@ -27,16 +27,16 @@ namespace com.alrania.engine.games
 			this.list = list;
 			this.font = font;
 			this.engine = engine;
-			wb = new WindowButton("back", this, font, "WINDOW:title_screen","");
-			wb.setSize(32, 8);
-			wb.setCenteredX(true);
+			backButton = new WindowButton("back", this, font, "WINDOW:title_screen","");
+			backButton.setSize(32, 8);
+			backButton.setCenteredX(true);
 		}
 		
 		public void draw(int x, int y, float alpha) {
 			if (!visible)
 				return;
 
-			wb.draw(176, 170, alpha);
+			backButton.draw(176, 170, alpha);
 
 			// The passed-in position is always overridden, so rows start at a fixed screen spot
 			// and step down 16 pixels each.
@@ -86,13 +86,13 @@ namespace com.alrania.engine.games
 		
 		public void setVisible(bool visible) {
 			this.visible = visible;
-			wb.setVisible(visible);
+			backButton.setVisible(visible);
 			// Focus follows visibility so a hidden window's button cannot react to input.
 			setFocus(visible);
 		}
 	
 		public void setFocus(bool focus) {
-			wb.setFocus(focus);
+			backButton.setFocus(focus);
 		}
 	
 		public void update() {
@@ -103,7 +103,7 @@ namespace com.alrania.engine.games
 			if (player1color.r >= 0.7f || player1color.r <= 0.0f)
 				dir *= -1f;
 
-			wb.update();
+			backButton.update();
 		}
 
 		public V2 getPosition() {
@@ -129,7 +129,7 @@ namespace com.alrania.engine.games
 		}
 		
 		public bool checkForInputAction(WindowInputHelper input0, WindowInputHelper input1) {
-			return wb.checkForInputAction(input0, input1);
+			return backButton.checkForInputAction(input0, input1);
 		}
 
 		public WindowComponent[] getChildren() {

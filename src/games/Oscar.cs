@@ -175,7 +175,7 @@ namespace com.alrania.engine.games
 			emptyStar, star, goldStar;
 		
 		private float
-			waterLayerX, posX;
+			waterLayerX, waterSwayX;
 		
 		public int
 			numberOfGoldStars;
@@ -1136,10 +1136,10 @@ namespace com.alrania.engine.games
 				
 				// The water layer sways by up to 6 pixels either side of a 32 pixel offset, after
 				// its position is wrapped to 64.
-				posX = StaticHolder.Math.sin (waterLayerX) * 6;
+				waterSwayX = StaticHolder.Math.sin (waterLayerX) * 6;
 				
 				pos[0] %= 64;
-				pos[0] += (int) (posX + 32);
+				pos[0] += (int) (waterSwayX + 32);
 			}
 		}
 		

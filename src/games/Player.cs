@@ -452,7 +452,7 @@ namespace com.alrania.engine.games {
 		/// Returning true means the caller should not add the object; the homing branch adds it
 		/// itself, and an unready weapon or NONE also returns true.
 		/// </summary>
-		public bool fireSecondaryWeaponCreated(int objectType, GameObject gameObject, GameObjectManager gom) {			
+		public bool fireSecondaryWeaponCreated(int objectType, GameObject gameObject, GameObjectManager gameObjectManager) {			
 			if (lastFiredSecondaryWeaponCounter <= 0) {
 				if (currentSecondaryWeapon == GRENADE) {
 					return fireGrenade(gameObject);
@@ -461,7 +461,7 @@ namespace com.alrania.engine.games {
 				} else if (currentSecondaryWeapon == ROCKET) {
 					return fireRocket(gameObject);
 				} else if (currentSecondaryWeapon == HOMING) {
-					return fireHoming(objectType, gameObject, gom);
+					return fireHoming(objectType, gameObject, gameObjectManager);
 				}
 			}
 			return true;
@@ -486,7 +486,7 @@ namespace com.alrania.engine.games {
 			return false;
 		}		
 		
-		private bool fireHoming(int objectType, GameObject gameObject, GameObjectManager gom) {
+		private bool fireHoming(int objectType, GameObject gameObject, GameObjectManager gameObjectManager) {
 			gameObject.movement.angle			= 180;
 			gameObject.rotation					= 180;
 			if (mainGubbe.mirrored.x == -1) {
@@ -494,7 +494,7 @@ namespace com.alrania.engine.games {
 				gameObject.rotation				= 0;
 			}
 
-			gameObject.setAim(Aim.TARGET_TYPE_CLOSEST_OBJECT, Aim.TYPE_MOVEMENT_FACING, 5, gom.getRunningObjects(GameObjectManager.ENEMY), -1);
+			gameObject.setAim(Aim.TARGET_TYPE_CLOSEST_OBJECT, Aim.TYPE_MOVEMENT_FACING, 5, gameObjectManager.getRunningObjects(GameObjectManager.ENEMY), -1);
 			
 			// Homing has the longest reload, 60 frames, against 20 for grenades and 10 for laser
 			// and rockets.
@@ -505,7 +505,7 @@ namespace com.alrania.engine.games {
 			gameObject.energy 					= 50;
 			
 			// telling that smoke should not be added
-			gom.addObject(objectType, gameObject, homingScript);			
+			gameObjectManager.addObject(objectType, gameObject, homingScript);			
 			return true;
 		}
 		

@@ -16,7 +16,7 @@ namespace GameEngine2D.AdapterImpls
 
 		public static SpriteBatch SpriteBatch;
 
-		public static GraphicsDevice gd;
+		public static GraphicsDevice graphicsDevice;
 
 		Texture2D image;
 

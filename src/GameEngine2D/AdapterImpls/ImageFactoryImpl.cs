@@ -23,8 +23,8 @@ namespace GameEngine2D.AdapterImpls
 
 		public Image2D createNullImage ()
 		{
-			// Relies on gd being set before the first call.
-			return new Image2DImpl (new Microsoft.Xna.Framework.Graphics.Texture2D(Image2DImpl.gd, 8, 8));
+			// Relies on graphicsDevice being set before the first call.
+			return new Image2DImpl (new Microsoft.Xna.Framework.Graphics.Texture2D(Image2DImpl.graphicsDevice, 8, 8));
 		}
 	}
 }
